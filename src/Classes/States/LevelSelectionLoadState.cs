@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using Sce.PlayStation.Core;
+
+using aqua;
+using aqua.TheUI;
+
+namespace galdanix
+{
+	public class LevelSelectionLoadState : State
+	{
+		public LevelSelectionLoadState() : base(LEVEL_SELECTION_LOAD_STATE_ID)
+		{
+			List<Phase> phases = new List<Phase>();
+			PhaseProcessor phaseProcessor = new PhaseProcessor(phases);
+			
+			phases.Add((Phase)new LevelSelectLoadUpdatePhase());
+			phases.Add((Phase)new UIUpdatePhase());
+			phases.Add((Phase)new GraphicsSystemStartFramePhase());
+			phases.Add((Phase)new UIRenderPhase());
+			phases.Add((Phase)new GraphicsSystemEndFramePhase());
+			
+			setPhaseProcessor(ref phaseProcessor);
+		}
+		
+		private static string LEVEL_SELECTION_LOAD_STATE_ID = "LEVEL_SELECTION_LOAD_STATE_ID";
+	}
+}

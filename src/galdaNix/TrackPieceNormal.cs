@@ -1,0 +1,15 @@
+using aqua;
+using aqua.Graphics;
+using Sce.PlayStation.Core.Input;
+using Sce.PlayStation.HighLevel.UI;
+using Sce.PlayStation.Core;
+
+namespace galdanix
+{
+	public class TrackPieceNormal : TrackPiece
+	{
+		public TrackPieceNormal ()
+		{
+		}
+	}
+}
