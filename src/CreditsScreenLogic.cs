@@ -1,4 +1,5 @@
 using System;
+using Sce.PlayStation.Core.Imaging;
 using Sce.PlayStation.HighLevel.UI;
 using Polenter.Serialization;
 

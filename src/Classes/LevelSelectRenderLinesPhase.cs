@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using Polenter.Serialization;
 using Sce.PlayStation.Core;
-using Sce.PlayStation.Core.Device;
 using Sce.PlayStation.Core.Environment;
 using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.Core.Imaging;
 using Sce.PlayStation.Core.Input;
+using Sce.PlayStation.HighLevel.Model;
 using Math = System.Math;
 using Sce.PlayStation.HighLevel.UI;
 
@@ -284,8 +284,8 @@ namespace galdanix
 				
 				aqua.GraphicsSystem.Instance.CurrentCamera = GameSystem.Instance.getCamera("Game2DCamera");
 				
-				ShaderProgram blurHorizontal = aqua.ShaderManager.Instance.getShaderProgram("BLUR_HORIZONTAL");
-				ShaderProgram blurVertical = aqua.ShaderManager.Instance.getShaderProgram("BLUR_VERTICAL");
+				BasicProgram blurHorizontal = aqua.ShaderManager.Instance.getShaderProgram("BLUR_HORIZONTAL");
+				BasicProgram blurVertical = aqua.ShaderManager.Instance.getShaderProgram("BLUR_VERTICAL");
 				blurHorizontal.SetUniformValue(blurHorizontal.FindUniform("texScalerX"), 1.0f / textureBuffers_["blurHorizontal"].frameBuffer.Width);
 				blurHorizontal.SetUniformValue(blurHorizontal.FindUniform("texScalerY"), 1.0f / textureBuffers_["blurHorizontal"].frameBuffer.Height);
 
@@ -304,7 +304,7 @@ namespace galdanix
 			if(renderBloom_ || !zooming_)
 			{
 				aqua.GraphicsSystem.Instance.CurrentCamera = GameSystem.Instance.getCamera("Game2DCamera");
-				ShaderProgram spriteProgram = aqua.ShaderManager.Instance.getShaderProgram("SPRITE_SHADER");
+				BasicProgram spriteProgram = aqua.ShaderManager.Instance.getShaderProgram("SPRITE_SHADER");
 				setRenderTo("screen", false);
 				textureBuffers_["blur"].sprite.drawSprite(spriteProgram);
 			}

@@ -1,5 +1,4 @@
 using aqua;
-using aqua.TypeDef.SGL;
 using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Graphics;
 

@@ -1,6 +1,5 @@
 using Sce.PlayStation.HighLevel.UI;
 using Sce.PlayStation.Core;
-using aqua.Input;
 using aqua;
 
 namespace galdanix

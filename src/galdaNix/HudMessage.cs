@@ -1,5 +1,4 @@
 using Sce.PlayStation.Core;
-using Sce.PlayStation.HighLevel;
 using Sce.PlayStation.HighLevel.UI;
 
 namespace galdanix

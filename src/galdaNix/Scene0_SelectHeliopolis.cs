@@ -553,7 +553,7 @@ namespace galdanix
 			ArrowPrevious.ButtonAction += new EventHandler<TouchEventArgs>(this.areaTouched);
 			ArrowPrevious.KeyEventReceived += new EventHandler<Sce.PlayStation.HighLevel.UI.KeyEventArgs>(this.buttonPressed);
 
-			if(UserData.Instance.ActualData.ShopSkinLevel > UserData.ShopSkinLevelType.Skin_0)
+			if(UserData.Instance.ActualData.ShopSkinLevel > 0)
 				Skins.Visible = true;
 			SkinSelectDialog = new SkinSelectDialog();
 			this.SkinSelectDialog.SetSize(this.RootWidget.Width, this.RootWidget.Height);

@@ -1,7 +1,4 @@
 using Sce.PlayStation.Core;
-using aqua.Graphics.Data;
-using aqua.Physics;
-using aqua.Graphics;
 using Sce.PlayStation.Core.Input;
 using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.HighLevel.UI;

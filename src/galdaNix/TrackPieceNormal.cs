@@ -1,5 +1,4 @@
 using aqua;
-using aqua.Graphics;
 using Sce.PlayStation.Core.Input;
 using Sce.PlayStation.HighLevel.UI;
 using Sce.PlayStation.Core;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Sce.PlayStation.Core;
 
 using aqua;
-using aqua.TheUI;
 
 namespace galdanix
 {

@@ -4,13 +4,10 @@ using Sce.PlayStation.Core.Environment;
 using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.Core.Imaging;
 using Sce.PlayStation.Core.Input;
-using Sce.PlayStation.HighLevel.GameEngine2D;
-using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 using Sce.PlayStation.HighLevel.Model;
 using Sce.PlayStation.HighLevel.UI;
 
 using aqua;
-using aqua.TheUI;
 
 namespace galdanix
 {

@@ -295,27 +295,27 @@ namespace galdanix
 				SelectSentellia sentellia = new SelectSentellia();
 				cityCoordinates_["Sentellia"] = sentellia.getCoordinates();
 				cityCoordinates_["Sentellia"].Remove("Back");
-				sentellia.cleanUp();										
+				sentellia.cleanUp(null, null);										
 				
 				SelectNewTandari newTandari = new SelectNewTandari();
 				cityCoordinates_["NewTandari"] = newTandari.getCoordinates();
 				cityCoordinates_["NewTandari"].Remove("Back");
-				newTandari.cleanUp();										
+				newTandari.cleanUp(null, null);										
 
 				SelectHeliopolis heliopolis = new SelectHeliopolis();
 				cityCoordinates_["Heliopolis"] = heliopolis.getCoordinates();
 				cityCoordinates_["Heliopolis"].Remove("Back");
-				heliopolis.cleanUp();										
+				heliopolis.cleanUp(null, null);										
 
 				SelectImperialCity imperialCity = new SelectImperialCity();
 				cityCoordinates_["ImperialCity"] = imperialCity.getCoordinates();
 				cityCoordinates_["ImperialCity"].Remove("Back");
-				imperialCity.cleanUp();										
+				imperialCity.cleanUp(null, null);										
 
 				SelectSetovia setovia = new SelectSetovia();
 				cityCoordinates_["Setovia"] = setovia.getCoordinates();
 				cityCoordinates_["Setovia"].Remove("Back");
-				setovia.cleanUp();										
+				setovia.cleanUp(null, null);										
 			}
 			
 			return cityCoordinates_[citySystem];

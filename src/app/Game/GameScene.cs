@@ -43,7 +43,7 @@ namespace galdanix
 
 			GC.Collect();
 		}
-		public void addObject<T>( string name, GameObject gameObject, bool sortList )
+		public void addObject<T>( string name, GameObject gameObject, bool sortList = false )
 		{
 			List<GameObject> obj;
 

@@ -46,6 +46,18 @@ namespace aqua
 			}
 		}
 		
+		public void postMessage( Message message )
+		{
+			if( messageQueues_.ContainsKey( message.TypeName ) )
+			{
+				messageQueues_[ message.TypeName ].Enqueue( message );
+			}
+			else
+			{
+				Console.WriteLine( "Trying to post message to an unregistered queue: " + message.TypeName );
+			}
+		}
+		
 		public bool createQueue< T >() where T : Message, new()
 		{
 			bool result = false;

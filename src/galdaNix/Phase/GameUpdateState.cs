@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Sce.PlayStation.Core;
-using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.HighLevel.UI;
 
 using galdanix;

@@ -3,7 +3,6 @@ using Sce.PlayStation.Core.Environment;
 using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.HighLevel.UI;
 using aqua;
-using aqua.OBB;
 using Sce.PlayStation.HighLevel.Model;
 
 namespace galdanix

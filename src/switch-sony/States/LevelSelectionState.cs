@@ -21,6 +21,7 @@ namespace galdanix
 			// Update to handle user input
 			phases.Add(new ShopDialogUpdateInputPhase());
 			phases.Add(new UIUpdatePhase());
+			phases.Add(new LevelSelectMessagePhase());
 			
 			// Render
 			phases.Add(new GraphicsSystemStartFramePhase());

@@ -448,7 +448,7 @@ namespace galdanix
 			PlayerShip ship = new PlayerShip();
 			ship.Position = new Vector3(currentScene.XBeginPosition - 150.0f, PLAYER_Y_START_POSITION, currentScene.ZLaneStart + currentScene.LaneSpace * 1.0f);
 			ship.Suspended = false;
-			currentScene.addObject("PLAYER_SHIP", ship, false);
+			currentScene.addObject<PlayerShip>("PLAYER_SHIP", ship, false);
 
 			return ship;
 		}
@@ -462,7 +462,7 @@ namespace galdanix
 			trackPiece.TrackWidth = currentScene.TrackWidth;
 			trackPiece.TrackLength = currentScene.TrackPieceDistance;
 			
-			currentScene.addObject("TRACK_PIECE_" + totalTrackPieceCount_, trackPiece, false);
+			currentScene.addObject<TrackPieceNormal>("TRACK_PIECE_" + totalTrackPieceCount_, trackPiece, false);
 		}
 		
 		void addCityExitObject(Vector3 position, GameScene currentScene)
@@ -471,7 +471,7 @@ namespace galdanix
 			environment.Type = Environment.EnvironmentType.START_AREA;
 			environment.Position = new Vector3(currentScene.XBeginPosition - currentScene.TrackPieceDistance * 0.5f, 0.0f, 0.0f);
 	
-			currentScene.addObject("StartEnvironment", environment, false);
+			currentScene.addObject<Environment>("StartEnvironment", environment, false);
 		}
 
 		void addRecordBannerObject(Vector3 position, GameScene currentScene)
@@ -482,12 +482,12 @@ namespace galdanix
 			int distance = userData.ActualData.SurvivalMaxDistance;
 			
 			environment.Position = new Vector3((float)distance, 1.0f, currentScene.ZLaneStart + currentScene.LaneCount * currentScene.LaneSpace * 0.4f);
-			currentScene.addObject("RecordBanner", environment, false);
+			currentScene.addObject<Environment>("RecordBanner", environment, false);
 			
 			AlphaObject alphaObject = new AlphaObject();
 			alphaObject.Position = environment.Position;
 			alphaObject.Type = AlphaObject.ObjectType.TYPE_RECORD_BANNER_TEXT;
-			currentScene.addObject("RecordBanner_ALPHA_OBJECT", alphaObject, true);
+			currentScene.addObject<AlphaObject>("RecordBanner_ALPHA_OBJECT", alphaObject, true);
 		}
 		
 		void addInvincibilityObject(Vector3 position, GameScene currentScene)
@@ -497,13 +497,13 @@ namespace galdanix
 			
 			Pickup pickup = new Pickup(Pickup.EffectType.INVINCIBILITY, 10.0f);
 			pickup.Position = new Vector3(0.0f, 3.0f, 0.0f) + position;
-			currentScene.addObject("POWER_UP_" + totalInvincibilityCount_, pickup, false);
+			currentScene.addObject<Pickup>("POWER_UP_" + totalInvincibilityCount_, pickup, false);
 			
 			AlphaObject alphaObject = new AlphaObject();
 			alphaObject.Position = pickup.Position;
 			alphaObject.Type = AlphaObject.ObjectType.TYPE_BEAM_WHITE;
 			
-			currentScene.addObject("POWER_UP_" + totalInvincibilityCount_, alphaObject, true);
+			currentScene.addObject<AlphaObject>("POWER_UP_" + totalInvincibilityCount_ + "_ALPHA_OBJECT", alphaObject, true);
 		}
 		
 		void addBarrierObject(Vector3 position, GameScene currentScene)
@@ -514,7 +514,7 @@ namespace galdanix
 			Barrier barrier = new Barrier();
 			barrier.Position = position;
 			
-			currentScene.addObject("BARRIER_" + totalBarrierCount_, barrier, true);
+			currentScene.addObject<Barrier>("BARRIER_" + totalBarrierCount_, barrier, true);
 			
 			AlphaObject alphaObject = new AlphaObject();
 			alphaObject.Position = position;
@@ -538,7 +538,7 @@ namespace galdanix
 					break;
 			}
 			
-			currentScene.addObject("BARRIER_" + totalBarrierCount_, alphaObject, true);
+			currentScene.addObject<AlphaObject>("BARRIER_" + totalBarrierCount_ + "_ALPHA_OBJECT", alphaObject, true);
 		}
 		
 		void addEnemyObject(Vector3 position, GameScene currentScene)
@@ -557,7 +557,7 @@ namespace galdanix
 			}
 
 			enemyShip.Type = EnemyShip.EnemyType.NORMAL;
-			currentScene.addObject("ENEMY_" + totalEnemyCount_, enemyShip, false);
+			currentScene.addObject<EnemyShip>("ENEMY_" + totalEnemyCount_, enemyShip, false);
 		}
 		
 		void loadExtraSettings(GameScene currentScene)

@@ -36,7 +36,7 @@ namespace galdanix
                         newShip.Position = new Vector3((float)(rand_.NextDouble() * (SCREEN_LIMIT * 2.0f) - SCREEN_LIMIT), newShip.Position.Y, newShip.Position.Z);
                     }
                     ships_.Add(newShip);
-                    scene.addObject("FRONTEND_SHIP_" + i, newShip, false);
+                    scene.addObject<FrontEndShip>("FRONTEND_SHIP_" + i, newShip, false);
                 }
             }
             else

@@ -12,7 +12,6 @@ using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.HighLevel.UI;
 
 using aqua;
-using aqua.Graphics;
 
 ////////////////////////////////////////////
 // Name: GameLoadUpdatePhase.cs

@@ -5,7 +5,6 @@ using Sce.PlayStation.Core.Environment;
 using System.Linq;
 using Sce.PlayStation.HighLevel.Model;
 using Sce.PlayStation.Core.Graphics;
-using Sce.PlayStation.HighLevel.Animation;
 using Polenter.Serialization;
 using Sce.PlayStation.Core.Input;
 using aqua;
