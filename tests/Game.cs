@@ -45,17 +45,53 @@ namespace galdanix.Tests
 			return UISystem.CurrentScene as T;
 		}
 
-		// Boots the game (when it hasn't been) and waits for the title screen
-		public static FrontEndTitleScreen toTitle()
+		// Boots the game once, through the logo and the loading screen
+		public static void boot()
 		{
 			input();
-			if (GameSystem.Instance.getCurrentStateId() == null)
-				SwitchGalaxy.initApplication();
-			else if (!(UISystem.CurrentScene is FrontEndTitleScreen))
-				GameSystem.Instance.changeState<FrontEndLoadState>();
+			if (GameSystem.Instance.PostInitialisationComplete)
+				return;
+			GameSystemTests.clearStates();
+			SwitchGalaxy.initApplication();
+			runUntil(() => GameSystem.Instance.getCurrentStateId() == "FRONT_END_UPDATE_STATE_ID");
+		}
+
+		// Leaves whatever runs and starts the given state alone on the stack
+		public static void start<T>() where T : State, new()
+		{
+			boot();
+			GameSystemTests.clearStates();
+			GameSystem.Instance.changeState<T>();
+			frame();
+		}
+
+		public static FrontEndTitleScreen toTitle()
+		{
+			start<FrontEndLoadState>();
 			runUntil(() => UISystem.CurrentScene is FrontEndTitleScreen && GameSystem.Instance.getCurrentStateId() == "FRONT_END_UPDATE_STATE_ID");
 			frames(40);
 			return scene<FrontEndTitleScreen>();
+		}
+
+		// A new save, with the one-time object pop-ups already seen unless asked for
+		public static void newSave(bool popups = false)
+		{
+			SaveDataUtility.Instance.deleteData();
+			foreach (var property in typeof(UserData.SerializeData).GetProperties())
+				if (property.Name.EndsWith("Shown") && property.PropertyType == typeof(bool))
+					property.SetValue(UserData.Instance.ActualData, !popups);
+		}
+
+		// Travels from one city to another as the city screen's Travel button does, and waits for the race
+		public static GameScene travel(string from, string to)
+		{
+			boot();
+			GameSystemTests.clearStates();
+			UserData.Instance.CurrentCity = from;
+			MessageSystem.Instance.postMessage(new UIMessage(UIMessage.MessageType.TRAVEL_TO, to));
+			new LevelSelectMessagePhase().process();
+			runUntil(() => GameSystem.Instance.getCurrentStateId() == "GAME_UPDATE_STATE_ID" && UISystem.CurrentScene is Hud);
+			return GameSceneManager.Instance.getCurrentScene();
 		}
 
 		// Taps a widget as `tap NAME` does, and runs until the touch is released

@@ -341,18 +341,27 @@ namespace galdanix
 			return (uint)actualData_.Credits;
 		}
 
+		// string.GetHashCode differs from run to run, the saved links need the same key every time
+		private static int linkKey(string combined)
+		{
+			int key = 0;
+			foreach(char c in combined)
+				key = unchecked(key * 31 + c);
+			return key;
+		}
+		
 		public void setCityLinkTime(string fromCity, string toCity, float time)
 		{
 			string combined = fromCity + " " + toCity;
-			if(actualData_.CityLinkTimes.ContainsKey(combined.GetHashCode()))
-				actualData_.CityLinkTimes[combined.GetHashCode()] = time;
+			if(actualData_.CityLinkTimes.ContainsKey(linkKey(combined)))
+				actualData_.CityLinkTimes[linkKey(combined)] = time;
 			else
 			{
 				combined = toCity + " " + fromCity;
-				if(actualData_.CityLinkTimes.ContainsKey(combined.GetHashCode()))
-					actualData_.CityLinkTimes[combined.GetHashCode()] = time;
+				if(actualData_.CityLinkTimes.ContainsKey(linkKey(combined)))
+					actualData_.CityLinkTimes[linkKey(combined)] = time;
 				else
-					actualData_.CityLinkTimes.Add(combined.GetHashCode(), time);
+					actualData_.CityLinkTimes.Add(linkKey(combined), time);
 			}
 		}
 		
@@ -360,13 +369,13 @@ namespace galdanix
 		{
 			float time = 0.0f;
 			string combined = fromCity + " " + toCity;
-			if(actualData_.CityLinkTimes.ContainsKey(combined.GetHashCode()))
-				time = actualData_.CityLinkTimes[combined.GetHashCode()];
+			if(actualData_.CityLinkTimes.ContainsKey(linkKey(combined)))
+				time = actualData_.CityLinkTimes[linkKey(combined)];
 			else
 			{
 				combined = toCity + " " + fromCity;
-				if(actualData_.CityLinkTimes.ContainsKey(combined.GetHashCode()))
-					time = actualData_.CityLinkTimes[combined.GetHashCode()];
+				if(actualData_.CityLinkTimes.ContainsKey(linkKey(combined)))
+					time = actualData_.CityLinkTimes[linkKey(combined)];
 			}
 			return time;
 		}
@@ -374,15 +383,15 @@ namespace galdanix
 		public void setCityLinkGold(string fromCity, string toCity, bool hasGold)
 		{
 			string combined = fromCity + " " + toCity;
-			if(actualData_.CityLinkGolds.ContainsKey(combined.GetHashCode()))
-				actualData_.CityLinkGolds[combined.GetHashCode()] = hasGold;
+			if(actualData_.CityLinkGolds.ContainsKey(linkKey(combined)))
+				actualData_.CityLinkGolds[linkKey(combined)] = hasGold;
 			else
 			{
 				combined = toCity + " " + fromCity;
-				if(actualData_.CityLinkGolds.ContainsKey(combined.GetHashCode()))
-					actualData_.CityLinkGolds[combined.GetHashCode()] = hasGold;
+				if(actualData_.CityLinkGolds.ContainsKey(linkKey(combined)))
+					actualData_.CityLinkGolds[linkKey(combined)] = hasGold;
 				else
-					actualData_.CityLinkGolds.Add(combined.GetHashCode(), hasGold);
+					actualData_.CityLinkGolds.Add(linkKey(combined), hasGold);
 			}
 		}
 		
@@ -390,13 +399,13 @@ namespace galdanix
 		{
 			bool hasGold = false;
 			string combined = fromCity + " " + toCity;
-			if(actualData_.CityLinkGolds.ContainsKey(combined.GetHashCode()))
-				hasGold = actualData_.CityLinkGolds[combined.GetHashCode()];
+			if(actualData_.CityLinkGolds.ContainsKey(linkKey(combined)))
+				hasGold = actualData_.CityLinkGolds[linkKey(combined)];
 			else
 			{
 				combined = toCity + " " + fromCity;
-				if(actualData_.CityLinkGolds.ContainsKey(combined.GetHashCode()))
-					hasGold = actualData_.CityLinkGolds[combined.GetHashCode()];
+				if(actualData_.CityLinkGolds.ContainsKey(linkKey(combined)))
+					hasGold = actualData_.CityLinkGolds[linkKey(combined)];
 			}
 			return hasGold;
 		}

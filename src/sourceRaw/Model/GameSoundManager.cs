@@ -75,6 +75,7 @@ namespace galdanix
 			addSound("ScrapeWall", 0, 1.0f);
 			setPitch("ScrapeWall", 0.5f);
 			addSound("Teleport",0,1.0f);
+			addSound("TechExplosion", 0, 1.0f);
 			
 			/*
 			 * Music
