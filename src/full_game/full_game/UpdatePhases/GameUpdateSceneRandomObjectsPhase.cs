@@ -123,12 +123,12 @@ namespace galdanix
 			{
 				// Remove past blocks and objects
 				// track pieces
-				var tObjects = currentScene.getObjectsOfType<TrackPiece>();
+				var tObjects = currentScene.getObjectsOfType<TrackPieceNormal>();
 				
 				foreach(GameObject obj in tObjects)
 				{
 					if(obj.Position.X < playerPosition.X)
-						currentScene.removeObjectOfType<TrackPiece>(obj.Name);
+						currentScene.removeObjectOfType<TrackPieceNormal>(obj.Name);
 				}
 				
 				// barriers
@@ -139,7 +139,7 @@ namespace galdanix
 					if(obj.Position.X < playerPosition.X)
 					{
 						currentScene.removeObjectOfType<Barrier>(obj.Name);
-						currentScene.removeObjectOfType<AlphaObject>(obj.Name);
+						currentScene.removeObjectOfType<AlphaObject>(obj.Name + "_ALPHA_OBJECT");
 					}
 				}
 				
