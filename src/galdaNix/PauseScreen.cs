@@ -387,6 +387,7 @@ namespace galdanix
 					break;
 				case "quitButton_":
 					GameSoundManager.Instance.playSound("MenuBack");
+					GameSystem.Instance.popState();
 					GameSystem.Instance.changeState<FrontEndLoadState>();
 					break;
 			}

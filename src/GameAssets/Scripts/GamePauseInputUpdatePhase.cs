@@ -22,7 +22,7 @@ namespace galdanix
 				GameScene gameScene = GameSceneManager.Instance.getCurrentScene ();
 				if(gameScene != null)
 				{
-					if(gameScene.RandomGeneratedObjects) GameSystem.Instance.changeState<FrontEndLoadState>();
+					if(gameScene.RandomGeneratedObjects) { GameSystem.Instance.popState(); GameSystem.Instance.changeState<FrontEndLoadState>(); }
 					else 
 					{
 						GameSceneManager.Instance.clearAllScenes ();
