@@ -119,7 +119,7 @@ namespace galdanix
 		public void muteMusic() { musicMuted_ = true; if(!(bgmPlayer_ == null)) { bgmPlayer_.Stop(); bgmPlayer_.Dispose(); bgmPlayer_ = null; }}
 
 		/// <summary>Unmutes Music</summary>
-		public void unmuteMusic() { musicMuted_ = false; if(!(musicPlaying_ == "")) playMusic(musicPlaying_); }
+		public void unmuteMusic() { musicMuted_ = false; if(!(musicPlaying_ == "")) playMusic(musicPlaying_, true); }
 
 		/// <summary>Plays the sound passed as a string, doesn't loop - wraps function below</summary>
 		public void playSound(string soundName) { playSound(soundName, false); }
