@@ -83,12 +83,6 @@ namespace Sce.PlayStation.HighLevel.UI
 				scene.RaiseShown();
 		}
 
-		public static void Update(List<TouchData> touchData)
-		{
-			GamePadData gamePadData = GamePad.Current;
-			Update(touchData, ref gamePadData);
-		}
-
 		public static void Update(List<TouchData> touchData, ref GamePadData gamePadData)
 		{
 			Effect[] running = Effects.ToArray();

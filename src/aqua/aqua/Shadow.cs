@@ -31,10 +31,10 @@ namespace aqua
 		
 		public void drawShadow(Matrix4 modelMatrix)
 		{
-			BasicProgram shaderProgram = ShaderManager.Instance.getShaderProgram("SHADOW_SHADER");
-			if( null == shaderProgram || null == shadowTexture_ || null == GraphicsSystem.Instance.CurrentCamera )
+			if( null == GraphicsSystem.Instance.CurrentCamera )
 				return;
 			
+			BasicProgram shaderProgram = ShaderManager.Instance.getShaderProgram("SHADOW_SHADER");
 			Matrix4 matrix = GraphicsSystem.Instance.CurrentCamera.ProjectionMatrix * GraphicsSystem.Instance.CurrentCamera.ViewMatrix * modelMatrix;
 			shaderProgram.SetUniformValue(shaderProgram.FindUniform( "u_worldViewProjection" ), ref matrix);
 			
