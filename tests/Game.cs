@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using aqua;
 using Sce.PlayStation.HighLevel.UI;
 
@@ -38,6 +39,12 @@ namespace galdanix.Tests
 			for (int i = 0; i < maxFrames && !done(); i++)
 				frame();
 			return done();
+		}
+
+		// A field the scene, dialog or phase keeps to itself
+		public static T field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 		}
 
 		public static T scene<T>() where T : Scene

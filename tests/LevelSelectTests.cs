@@ -1,4 +1,3 @@
-using System.Reflection;
 using aqua;
 using Sce.PlayStation.HighLevel.UI;
 using Xunit;
@@ -7,11 +6,6 @@ namespace galdanix.Tests
 {
 	public class LevelSelectTests
 	{
-		static T field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
 		static void toMap(string city)
 		{
 			UserData.Instance.CurrentCity = city;
@@ -30,7 +24,7 @@ namespace galdanix.Tests
 
 		static bool shown(Scene scene, string button)
 		{
-			return field<Button>(scene, button).Visible;
+			return Game.field<Button>(scene, button).Visible;
 		}
 
 		[Fact]
@@ -41,7 +35,7 @@ namespace galdanix.Tests
 			Assert.IsType<SelectSentellia>(UISystem.CurrentScene);
 
 			Game.tap("Daviox", 40);
-			Assert.Equal("Daviox", field<Label>(UISystem.CurrentScene, "CityName").Text);
+			Assert.Equal("Daviox", Game.field<Label>(UISystem.CurrentScene, "CityName").Text);
 			Game.tap("Back", 60);
 			Assert.IsType<SelectSentellia>(UISystem.CurrentScene);
 			Game.tap("Back", 60);

@@ -71,9 +71,7 @@ namespace galdanix.Tests
 		public void QuitAndBackFromASurvivalPauseLeaveNoRaceBehindTheTitle()
 		{
 			Game.newSave();
-			Game.toTitle();
-			Game.tap("survivalButton_", 0);
-			Game.runUntil(() => UISystem.CurrentScene is Hud);
+			SurvivalTests.startSurvival();
 			Game.frames(10);
 			Game.input("press Circle");
 			Game.frames(5);
@@ -81,9 +79,7 @@ namespace galdanix.Tests
 			Assert.True(Game.runUntil(() => UISystem.CurrentScene is FrontEndTitleScreen));
 			assertAlone("FRONT_END_UPDATE_STATE_ID");
 
-			Game.toTitle();
-			Game.tap("survivalButton_", 0);
-			Game.runUntil(() => UISystem.CurrentScene is Hud);
+			SurvivalTests.startSurvival();
 			Game.frames(10);
 			Game.input("press Triangle");
 			Game.frames(5);

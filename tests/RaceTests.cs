@@ -21,11 +21,6 @@ namespace galdanix.Tests
 			return Game.scene<GameOverScreen>();
 		}
 
-		static string text(Scene scene, string field)
-		{
-			return ((Label)scene.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(scene)).Text;
-		}
-
 		[Fact]
 		public void TravelLoadsTheDefaultLevelIntoTheRace()
 		{
@@ -56,7 +51,7 @@ namespace galdanix.Tests
 			Game.newSave();
 			GameOverScreen results = finish(Game.travel("Dakur", "Daviox"), 30.0f);
 
-			Assert.Equal("Arrived at Daviox", text(results, "levelCompleteText_"));
+			Assert.Equal("Arrived at Daviox", Game.field<Label>(results, "levelCompleteText_").Text);
 			Assert.Equal("Daviox", UserData.Instance.CurrentCity);
 			Assert.InRange(UserData.Instance.getCityLinkTime("Daviox", "Dakur"), 30.0f, 31.0f);
 			Assert.True(UserData.Instance.getCityLinkGold("Dakur", "Daviox"));
@@ -77,7 +72,7 @@ namespace galdanix.Tests
 			Game.newSave();
 			GameOverScreen results = finish(Game.travel("Dakur", "Daviox"), 61.0f);
 
-			Assert.Equal("Daviox - Failed", text(results, "levelCompleteText_"));
+			Assert.Equal("Daviox - Failed", Game.field<Label>(results, "levelCompleteText_").Text);
 			Assert.Equal("Dakur", UserData.Instance.CurrentCity);
 			Assert.Equal(0.0f, UserData.Instance.getCityLinkTime("Dakur", "Daviox"));
 
@@ -113,7 +108,7 @@ namespace galdanix.Tests
 			player.XVelocity = 30.0f;
 			Game.runUntil(() => UISystem.CurrentScene is BonusRewardScreen, 600);
 			Assert.True(player.Killed);
-			Assert.Equal("Challenge Failed", text(UISystem.CurrentScene, "TitleText"));
+			Assert.Equal("Challenge Failed", Game.field<Label>(UISystem.CurrentScene, "TitleText").Text);
 		}
 
 		[Fact]

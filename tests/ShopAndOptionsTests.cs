@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using aqua;
 using Sce.PlayStation.HighLevel.UI;
 using Xunit;
@@ -9,11 +8,6 @@ namespace galdanix.Tests
 {
 	public class ShopAndOptionsTests
 	{
-		static T field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
 		static ShopScreen shop(float credits)
 		{
 			Game.newSave();
@@ -38,12 +32,12 @@ namespace galdanix.Tests
 		public void BuyingRaisesTheLevelTakesTheCreditsAndSaves()
 		{
 			ShopScreen screen = shop(1000.0f);
-			Assert.Equal("300", field<Label>(screen, "thiefShieldCostValue_").Text);
+			Assert.Equal("300", Game.field<Label>(screen, "thiefShieldCostValue_").Text);
 			Assert.Equal("Upgrade Purchased", buy(screen, "thiefShieldButton_"));
 			Assert.Equal(700.0f, UserData.Instance.Credits);
 			Assert.Equal(1u, UserData.Instance.ShopThiefShieldUpgradeLevel);
-			Assert.Equal("1/6", field<Label>(screen, "thiefShieldLevelValue_").Text);
-			Assert.Equal("Total Credits: 700", field<Label>(screen, "creditsAmountText_").Text);
+			Assert.Equal("1/6", Game.field<Label>(screen, "thiefShieldLevelValue_").Text);
+			Assert.Equal("Total Credits: 700", Game.field<Label>(screen, "creditsAmountText_").Text);
 
 			UserData.Instance.ActualData = new UserData.SerializeData();
 			SaveDataUtility.Instance.loadData();
@@ -80,9 +74,9 @@ namespace galdanix.Tests
 			Game.tap("Skins", 30);
 			SkinSelectDialog dialog = Game.scene<SelectSentellia>().SkinSelectDialog;
 			Assert.True(dialog.Visible);
-			Assert.False(field<Button>(dialog, "selectButton_").Visible);
+			Assert.False(Game.field<Button>(dialog, "selectButton_").Visible);
 			Game.tap("rightButton_", 5);
-			Assert.False(field<Button>(dialog, "rightButton_").Visible);
+			Assert.False(Game.field<Button>(dialog, "rightButton_").Visible);
 			Game.tap("selectButton_", 5);
 			Assert.Equal(UserData.Skin.SKIN_GREEN, UserData.Instance.CurrentSkin);
 			Game.tap("backButton_", 30);
@@ -155,7 +149,7 @@ namespace galdanix.Tests
 			{
 				Game.tap("button" + (tab + 1) + "_", 2);
 				for (int panel = 0; panel < 4; panel++)
-					Assert.Equal(panel == tab, field<Panel>(howToPlay, panels[panel]).Visible);
+					Assert.Equal(panel == tab, Game.field<Panel>(howToPlay, panels[panel]).Visible);
 			}
 			Game.tap("backButton_", 30);
 			Assert.False(howToPlay.Visible);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using aqua;
 using Sce.PlayStation.Core;
 using Sce.PlayStation.HighLevel.UI;
@@ -10,7 +9,7 @@ namespace galdanix.Tests
 {
 	public class SurvivalTests
 	{
-		static GameScene startSurvival()
+		internal static GameScene startSurvival()
 		{
 			Game.toTitle();
 			Game.tap("survivalButton_", 0);
@@ -81,7 +80,7 @@ namespace galdanix.Tests
 		{
 			Game.newSave();
 			crashAt(startSurvival(), 400.0f);
-			Assert.Equal("Game Over", ((Label)typeof(GameOverScreen).GetField("levelCompleteText_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UISystem.CurrentScene)).Text);
+			Assert.Equal("Game Over", Game.field<Label>(UISystem.CurrentScene, "levelCompleteText_").Text);
 			int best = UserData.Instance.ActualData.SurvivalMaxDistance;
 			Assert.InRange(best, 400, 410);
 			Assert.Equal(best, UserData.Instance.ActualData.SurvivalLastDistance);
