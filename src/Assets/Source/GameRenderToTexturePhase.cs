@@ -13,7 +13,7 @@ namespace galdanix
 			: base()
 		{
 			// Create the clear quad
-			clearQuad_ = new VertexBuffer( 4, VertexFormat.Float2);
+			clearQuad_ = new VertexBuffer( 4, VertexFormat.Float3);
 			clearQuad_.SetVertices
 			(
 				0,
