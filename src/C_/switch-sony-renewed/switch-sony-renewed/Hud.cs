@@ -1575,6 +1575,7 @@ private Sce.PlayStation.HighLevel.UI.LayoutOrientation _currentLayoutOrientation
         public void hidePauseButton()
         {
             pauseButton_.Visible = false;
+            pauseButtonShown_ = false;
         }
 
 		public void hideMissionPanel()
