@@ -116,7 +116,7 @@ namespace galdanix
 				tempTrackPieceMatrix = tempTrackPieceRef.getTransformMatrix();
 				
 				// Colour it based on our lane
-				defaultShaderProgram.SetUniformValue(colourUniformID, ref currentScene.LaneColours[(int)(tempTrackPieceMatrix.M43 * 0.166666f)]);
+				defaultShaderProgram.SetUniformValue(colourUniformID, ref currentScene.LaneColours[(int)(tempTrackPieceMatrix.M43 * 0.16666667f)]);
 				
 				// Early out if its out of rendering range for the track piece
 				if (tempTrackPieceMatrix.M41 < minTrackRenderDistance)
