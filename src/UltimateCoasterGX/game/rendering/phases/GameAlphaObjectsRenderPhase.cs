@@ -367,6 +367,7 @@ namespace galdanix
 
                     if (drawShield)
                     {
+                        playerMatrix = player.getTransformMatrix();
                         playerMatrix.M41 += 0.2f;
                         playerMatrix.M42 -= 1.1f;
                         playerMatrix = playerMatrix * Sce.PlayStation.Core.Matrix4.Scale(new Sce.PlayStation.Core.Vector3(1.5f, 0.7f, 1.2f));
