@@ -58,13 +58,17 @@ namespace Sce.PlayStation.Core.Graphics
 		private DepthBuffer depthTarget_;
 	}
 
-	public class DepthBuffer
+	public class DepthBuffer : IDisposable
 	{
 		public DepthBuffer(int width, int height, PixelFormat format)
 		{
 			width_ = width;
 			height_ = height;
 			format_ = format;
+		}
+
+		public void Dispose()
+		{
 		}
 
 		private int width_;

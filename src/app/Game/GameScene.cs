@@ -17,7 +17,8 @@ namespace galdanix
 
 			offScreenColorBuffer_ = new Texture2D( screen_width, screen_height, false, PixelFormat.Rgba,PixelBufferOption.Renderable );
 			offScreenFrameBuffer_.SetColorTarget( offScreenColorBuffer_ );
-			offScreenFrameBuffer_.SetDepthTarget( new DepthBuffer( screen_width, screen_height, PixelFormat.Depth16 ) );
+			offScreenDepthBuffer_ = new DepthBuffer( screen_width, screen_height, PixelFormat.Depth16 );
+			offScreenFrameBuffer_.SetDepthTarget( offScreenDepthBuffer_ );
 
 			offScreenSprite_ = new aqua.Sprite( offScreenColorBuffer_, 0.0f, 0.0f );
 
@@ -36,6 +37,7 @@ namespace galdanix
 
 			offScreenFrameBuffer_.Dispose();
 			offScreenColorBuffer_.Dispose();
+			offScreenDepthBuffer_.Dispose();
 
 			tiledBackgroundPositions_.Clear();
 			farBackgroundsImageInfos_.Clear();
@@ -432,6 +434,7 @@ namespace galdanix
 		private aqua.Sprite offScreenSprite_;
 		private Texture2D offScreenColorBuffer_;
 		private FrameBuffer offScreenFrameBuffer_;
+		private DepthBuffer offScreenDepthBuffer_;
 
 		private Vector3[] laneColours_;
 
@@ -492,6 +495,10 @@ namespace galdanix
 		}
 		public void clearAllScenes()
 		{
+			foreach( GameScene scene in gameScenes_.Values )
+				if( scene != currentGameScene_ )
+					scene.Dispose();
+
 			if( currentGameScene_ != null )
 				currentGameScene_.Dispose();
 
