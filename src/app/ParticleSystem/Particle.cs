@@ -70,7 +70,7 @@ namespace aqua
 	  			}
 	  			
 	  			Matrix4 scale = Matrix4.Scale( localScale, localScale, 1.0f );
-	  			transform_ = scale * rotation * Matrix4.Translation( position_ );
+	  			transform_ = Matrix4.Translation( position_ ) * rotation * scale;
 	  			
 	  			alpha_ = 1.0f;
 	  			if( lifetime_ < fadeAtTime_ )
