@@ -115,7 +115,14 @@ namespace aqua
 			else
 			{
 				if( particles_.Count == 0 )
+				{
+					if( texture_ != null )
+					{
+						texture_.Dispose();
+						texture_ = null;
+					}
 					return false;
+				}
 			}
 			
 			return true;
