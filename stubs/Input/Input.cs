@@ -29,8 +29,10 @@ namespace Sce.PlayStation.Core.Input
 	public static class GamePad
 	{
 		internal static GamePadData Current;
-		// Keys that have no gamepad button (e.g. Cancel, Menu), newly pressed this frame; UISystem.Update delivers them.
+		// Keys that have no gamepad button (e.g. Cancel, Menu), newly pressed or released this frame; UISystem.Update
+		// delivers them.
 		internal static List<KeyType> KeysDown = new List<KeyType>();
+		internal static List<KeyType> KeysUp = new List<KeyType>();
 
 		public static GamePadData GetData(int deviceIndex)
 		{

@@ -3,7 +3,7 @@
 //   wait N            N frames with no input.
 //   press BUTTON [N]  hold BUTTON for N frames (default 1): ButtonsDown on the first, Buttons on all, ButtonsUp on the
 //                     frame after. A KeyType name that is no GamePadButtons name (Cancel, Menu, ...) is given to the
-//                     focused widget as that key by UISystem.Update on the first frame.
+//                     focused widget as that key by UISystem.Update, Down on the first frame and Up on the frame after.
 //   touch X Y [N]     a finger at screen pixel X,Y for N frames (default 1; Down, then Move), Up on the frame after.
 //   tap NAME          touch at the centre of the widget that `show` lists under NAME.
 //   show              print the current scene and the visible widgets in it and in the open dialogs:
@@ -42,6 +42,7 @@ namespace Sce.PlayStation.Core.Input
 			GamePadData pad = new GamePadData();
 			List<TouchData> touches = new List<TouchData>();
 			List<KeyType> keys = new List<KeyType>();
+			List<KeyType> keysUp = new List<KeyType>();
 			if (wait_ > 0)
 				wait_--;
 			else if (held_ > 0)
@@ -62,12 +63,15 @@ namespace Sce.PlayStation.Core.Input
 			else
 			{
 				pad.ButtonsUp = button_;
+				if (key_ != null)
+					keysUp.Add(key_.Value);
 				if (touching_)
 					touches.Add(touch(TouchStatus.Up));
 				release_ = false;
 			}
 			GamePad.Current = pad;
 			GamePad.KeysDown = keys;
+			GamePad.KeysUp = keysUp;
 			Touch.Current = touches;
 		}
 

@@ -111,21 +111,29 @@ namespace Sce.PlayStation.HighLevel.UI
 					return;
 			}
 
-			List<KeyType> keys = new List<KeyType>(GamePad.KeysDown);
+			List<KeyEventArgs> keys = new List<KeyEventArgs>();
+			foreach (KeyType key in GamePad.KeysDown)
+				keys.Add(new KeyEventArgs { KeyType = key, KeyEventType = KeyEventType.Down });
+			foreach (KeyType key in GamePad.KeysUp)
+				keys.Add(new KeyEventArgs { KeyType = key, KeyEventType = KeyEventType.Up });
 			foreach (GamePadButtons button in Enum.GetValues(typeof(GamePadButtons)))
 			{
 				KeyType key;
-				if ((gamePadData.ButtonsDown & button) != 0 && Enum.TryParse(button.ToString(), out key))
-					keys.Add(key);
+				if (!Enum.TryParse(button.ToString(), out key))
+					continue;
+				if ((gamePadData.ButtonsDown & button) != 0)
+					keys.Add(new KeyEventArgs { KeyType = key, KeyEventType = KeyEventType.Down });
+				if ((gamePadData.ButtonsUp & button) != 0)
+					keys.Add(new KeyEventArgs { KeyType = key, KeyEventType = KeyEventType.Up });
 			}
 			if (cancelKeys_)
 				keys.Clear();
 			cancelKeys_ = false;
-			foreach (KeyType key in keys)
+			foreach (KeyEventArgs key in keys)
 			{
 				Widget target = focusTarget();
 				if (target != null)
-					target.RaiseKey(new KeyEventArgs { KeyType = key });
+					target.RaiseKey(key);
 				if (current_ != scene)
 					return;
 			}

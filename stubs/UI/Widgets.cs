@@ -350,6 +350,13 @@ namespace Sce.PlayStation.HighLevel.UI
 	public class KeyEventArgs : EventArgs
 	{
 		public KeyType KeyType { get; internal set; }
+		public KeyEventType KeyEventType { get; internal set; }
+	}
+
+	public enum KeyEventType
+	{
+		Down,
+		Up
 	}
 
 	public enum KeyType

@@ -168,7 +168,7 @@ namespace galdanix {
 
         private void backButtonPressed(object sender, KeyEventArgs e) { //When the back button is pressed...
 
-            if(e.KeyType == KeyType.Back)
+            if(e.KeyType == KeyType.Back && e.KeyEventType == KeyEventType.Up)
             {
                 GameSoundManager.Instance.playSound("MenuBack");
 
