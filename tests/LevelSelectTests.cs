@@ -6,7 +6,7 @@ namespace galdanix.Tests
 {
 	public class LevelSelectTests
 	{
-		static void toMap(string city)
+		internal static void toMap(string city)
 		{
 			UserData.Instance.CurrentCity = city;
 			Game.start<LevelSelectionLoadState>();

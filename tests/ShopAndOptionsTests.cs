@@ -66,6 +66,8 @@ namespace galdanix.Tests
 		public void SkinsCanOnlyBeChosenOnceBought()
 		{
 			Game.newSave();
+			LevelSelectTests.toMap("NewTandari");
+			Assert.False(Game.field<Button>(UISystem.CurrentScene, "Skins").Visible);
 			UserData.Instance.ActualData.ShopSkinLevel = 1;
 			UserData.Instance.CurrentCity = "Dakur";
 			Game.start<LevelSelectionLoadState>();

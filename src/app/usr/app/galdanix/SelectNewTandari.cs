@@ -535,7 +535,8 @@ namespace galdanix
 				SlideInEffect Skins_effect = new SlideInEffect{Widget = this.Skins,
 					MoveDirection = Sce.PlayStation.HighLevel.UI.FourWayDirection.Up
 				};
-				Skins_effect.Start();
+				if (UserData.Instance.ActualData.ShopSkinLevel > 0)
+					Skins_effect.Start();
 								
 				SlideInEffect Shop_effect = new SlideInEffect{Widget = this.Shop,
 					MoveDirection = Sce.PlayStation.HighLevel.UI.FourWayDirection.Left
@@ -549,7 +550,8 @@ namespace galdanix
 				SlideInEffect Skins_effect1 = new SlideInEffect{Widget = this.Skins,
 					MoveDirection = Sce.PlayStation.HighLevel.UI.FourWayDirection.Up
 				};
-				Skins_effect1.Start();
+				if (UserData.Instance.ActualData.ShopSkinLevel > 0)
+					Skins_effect1.Start();
 								
 				SlideInEffect Shop_effect1 = new SlideInEffect{Widget = this.Shop,
 					MoveDirection = Sce.PlayStation.HighLevel.UI.FourWayDirection.Left
