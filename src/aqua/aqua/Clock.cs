@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 
@@ -21,9 +22,15 @@ namespace aqua
 	        
 	        frameTime_ 				= 0;
 	
-	        foreach( GameTimer timer in timers_ )
+	        lock (timers_)
 	        {
-	            timer.update(deltaTime_);
+	            timers_.RemoveAll(w => !w.IsAlive);
+	            foreach( WeakReference entry in timers_ )
+	            {
+	                GameTimer timer = entry.Target as GameTimer;
+	                if (timer != null)
+	                    timer.update(deltaTime_);
+	            }
 	        }
 	    }
 	
@@ -45,12 +52,16 @@ namespace aqua
 	    public void addTimer(GameTimer timer)
 	    {
 	        if (timer != null)
-	           timers_.Add(timer);
+	        {
+	            lock (timers_)
+	                timers_.Add(new WeakReference(timer));
+	        }
 	    }
 	
 	    public void removeTimer(GameTimer timer)
 	    {
-	        timers_.Remove(timer);
+	        lock (timers_)
+	            timers_.RemoveAll(w => { object t = w.Target; return t == null || t == timer; });
 	    }
 	
 	    public double getClockTime()
@@ -67,7 +78,7 @@ namespace aqua
 	    double clockStartTime_ 		= 0.0f;
 	    double currentTime_ 		= 0.0f;
 	
-	    System.Collections.Generic.List<GameTimer> timers_ = new List< GameTimer >();
+	    System.Collections.Generic.List<WeakReference> timers_ = new List< WeakReference >();
 	}
 
 
