@@ -28,6 +28,10 @@ namespace aqua
 	        upVector_ = new Vector3(0.0f, 1.0f, 0.0f);
 	        nearClip_ = nearClip;
 	        farClip_ = farClip;
+	        left_ = left;
+	        right_ = right;
+	        bottom_ = bottom;
+	        top_ = top;
 	        projectionMatrix_ = Matrix4.Ortho(left, right, bottom, top, nearClip_, farClip_);
 	        viewMatrix_ = Matrix4.LookAt(position_, lookAtPosition_, upVector_);
 	    }
@@ -84,7 +88,7 @@ namespace aqua
 	        set 
 	        { 
 	            nearClip_ = value;
-	            projectionMatrix_ = Matrix4.Perspective(fov_, aspectRatio_, nearClip_, farClip_);  
+	            projectionMatrix_ = is3d_ ? Matrix4.Perspective(fov_, aspectRatio_, nearClip_, farClip_) : Matrix4.Ortho(left_, right_, bottom_, top_, nearClip_, farClip_);
 	        }
 	    }
 	
@@ -94,7 +98,7 @@ namespace aqua
 	        set 
 	        { 
 	            farClip_ = value; 
-	            projectionMatrix_ = Matrix4.Perspective(fov_, aspectRatio_, nearClip_, farClip_);
+	            projectionMatrix_ = is3d_ ? Matrix4.Perspective(fov_, aspectRatio_, nearClip_, farClip_) : Matrix4.Ortho(left_, right_, bottom_, top_, nearClip_, farClip_);
 	        }
 	    }
 	
@@ -136,6 +140,11 @@ namespace aqua
 	
 	    float fov_;
 	    float aspectRatio_;
+
+	    float left_;
+	    float right_;
+	    float bottom_;
+	    float top_;
 	
 	    bool is3d_;
 	}
