@@ -62,13 +62,15 @@ namespace aqua
 	    public override PhaseState process()
 	    {
 	        setState(PhaseState.BLOCKING);
+	        int currentPhase = 0;
 	
 	        while (PhaseState.BLOCKING == getState())
 	        {
 	            PhaseState processorState = PhaseState.COMPLETE;
 	
-	            foreach (Phase phase in phaseList_)
+	            for (; currentPhase < phaseList_.Count; ++currentPhase)
 	            {
+	                Phase phase = phaseList_[currentPhase];
 	                PhaseState phaseState = phase.process();
 	                if (PhaseState.BLOCKING == phaseState)
 	                {
