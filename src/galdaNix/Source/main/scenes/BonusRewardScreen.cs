@@ -223,7 +223,7 @@ namespace galdanix
 		
 		private void buttonPressed(object sender, KeyEventArgs e) 
 		{
-			if(e.KeyType == KeyType.Back)
+			if(e.KeyType == KeyType.Back && e.KeyEventType == KeyEventType.Up)
 				areaTouched(sender, new TouchEventArgs( new TouchEventCollection() ));
 		}
 		
