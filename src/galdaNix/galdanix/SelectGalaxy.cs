@@ -498,7 +498,8 @@ namespace galdanix
                     SlideInEffect slideInEffect5 = new SlideInEffect();
                     slideInEffect5.Widget = this.Skins;
                     slideInEffect5.MoveDirection = FourWayDirection.Up;
-                    slideInEffect5.Start();
+                    if (UserData.Instance.ActualData.ShopSkinLevel > 0)
+                        slideInEffect5.Start();
                     SlideInEffect slideInEffect6 = new SlideInEffect();
                     slideInEffect6.Widget = this.Shop;
                     slideInEffect6.MoveDirection = FourWayDirection.Left;
@@ -512,7 +513,8 @@ namespace galdanix
                     SlideInEffect slideInEffect2 = new SlideInEffect();
                     slideInEffect2.Widget = this.Skins;
                     slideInEffect2.MoveDirection = FourWayDirection.Up;
-                    slideInEffect2.Start();
+                    if (UserData.Instance.ActualData.ShopSkinLevel > 0)
+                        slideInEffect2.Start();
                     SlideInEffect slideInEffect3 = new SlideInEffect();
                     slideInEffect3.Widget = this.Shop;
                     slideInEffect3.MoveDirection = FourWayDirection.Left;
@@ -674,6 +676,9 @@ namespace galdanix
         void controlPressed(object sender, KeyEventArgs e)
         {
             var w = sender as Widget;
+
+            if (e.KeyEventType != KeyEventType.Up)
+                return;
 
             if (e.KeyType == KeyType.Cancel ||
                 w.Name == "Back" && e.KeyType == KeyType.Menu)
