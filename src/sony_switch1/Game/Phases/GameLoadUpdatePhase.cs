@@ -546,7 +546,7 @@ namespace galdanix
             while ((currentLine = streamReader.ReadLine()) != null)
             {
                 // Ingore comment line
-                if (currentLine[0] == '#')
+                if (currentLine.Length == 0 || currentLine[0] == '#')
                     continue;
 
                 // Check for Begin Point Position
