@@ -98,7 +98,7 @@ namespace galdanix
 		}
 
 		/// <summary>Mutes the game audio</summary>
-		public void muteAll() { stopMusic(); sfxMuted_ = true; }
+		public void muteAll() { String track = musicPlaying_; stopMusic(); musicPlaying_ = track; sfxMuted_ = true; }
 		
 		/// <summary>Unmutes the game audio</summary>
 		public void unmuteAll() { sfxMuted_ = false; if(!(musicPlaying_ == "")) playMusic(musicPlaying_); }
