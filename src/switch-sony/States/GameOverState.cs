@@ -34,7 +34,7 @@ namespace galdanix
 			phases.Add(new GameRenderSceneryPhase());
 			phases.Add(new GameEnvironmentRenderPhase());
 			phases.Add(new GameTrackPieceRenderPhase());
-			if(GameSceneManager.Instance.getCurrentScene().IsChallenge || GameSceneManager.Instance.getCurrentScene().RandomGeneratedObjects)
+			if(GameSceneManager.Instance.getCurrentScene() != null && (GameSceneManager.Instance.getCurrentScene().IsChallenge || GameSceneManager.Instance.getCurrentScene().RandomGeneratedObjects))
 				phases.Add(new RenderBlobShadowPhase());
 			phases.Add(new GameEnemyRenderPhase());
 			phases.Add(new GamePickupRenderPhase());
