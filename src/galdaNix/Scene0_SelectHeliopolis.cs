@@ -482,7 +482,8 @@ namespace galdanix
 				SlideInEffect slideInEffect2 = new SlideInEffect();
 				slideInEffect2.Widget = this.Skins;
 				slideInEffect2.MoveDirection = FourWayDirection.Up;
-				slideInEffect2.Start();
+				if (UserData.Instance.ActualData.ShopSkinLevel > 0)
+					slideInEffect2.Start();
 				SlideInEffect slideInEffect3 = new SlideInEffect();
 				slideInEffect3.Widget = this.Shop;
 				slideInEffect3.MoveDirection = FourWayDirection.Left;
@@ -492,7 +493,8 @@ namespace galdanix
 				SlideInEffect slideInEffect4 = new SlideInEffect();
 				slideInEffect4.Widget = this.Skins;
 				slideInEffect4.MoveDirection = FourWayDirection.Up;
-				slideInEffect4.Start();
+				if (UserData.Instance.ActualData.ShopSkinLevel > 0)
+					slideInEffect4.Start();
 				SlideInEffect slideInEffect5 = new SlideInEffect();
 				slideInEffect5.Widget = this.Shop;
 				slideInEffect5.MoveDirection = FourWayDirection.Left;

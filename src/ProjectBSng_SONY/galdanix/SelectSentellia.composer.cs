@@ -497,6 +497,7 @@ namespace galdanix
                         Widget = text_playerHelp,
                         MoveDirection = FourWayDirection.Down,
                     }.Start();
+                    if (UserData.Instance.ActualData.ShopSkinLevel > 0)
                     new SlideInEffect()
                     {
                         Widget = Skins,
@@ -510,6 +511,7 @@ namespace galdanix
                     break;
 
                 default:
+                    if (UserData.Instance.ActualData.ShopSkinLevel > 0)
                     new SlideInEffect()
                     {
                         Widget = Skins,

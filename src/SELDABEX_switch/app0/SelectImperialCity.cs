@@ -482,7 +482,8 @@ namespace  galdanix
                     SlideInEffect slideInEffect_Skins = new SlideInEffect();
                     slideInEffect_Skins.Widget = (Widget)this.Skins;
                     slideInEffect_Skins.MoveDirection = (FourWayDirection.Left);
-                    slideInEffect_Skins.Start();
+                    if (UserData.Instance.ActualData.ShopSkinLevel > 0)
+                        slideInEffect_Skins.Start();
 
                     SlideInEffect slideInEffect_Shop = new SlideInEffect();
                     slideInEffect_Shop.Widget = (Widget)this.Shop;
@@ -500,7 +501,8 @@ namespace  galdanix
                     SlideInEffect slideInEffect_Skins = new SlideInEffect();
                     slideInEffect_Skins.Widget = (Widget)this.Skins;
                     slideInEffect_Skins.MoveDirection = (FourWayDirection.Left);
-                    slideInEffect_Skins.Start();
+                    if (UserData.Instance.ActualData.ShopSkinLevel > 0)
+                        slideInEffect_Skins.Start();
 
                     SlideInEffect slideInEffect_Shop = new SlideInEffect();
                     slideInEffect_Shop.Widget = (Widget)this.Shop;

@@ -465,6 +465,7 @@ namespace galdanix
 						Widget = text_challenge,
 						MoveDirection = FourWayDirection.Down,
 					}.Start();
+					if (UserData.Instance.ActualData.ShopSkinLevel > 0)
 					new SlideInEffect()
 					{
 						Widget = Skins,
@@ -478,6 +479,7 @@ namespace galdanix
 					break;
 					
 				default:
+					if (UserData.Instance.ActualData.ShopSkinLevel > 0)
 					new SlideInEffect()
 					{
 						Widget = Skins,
