@@ -61,7 +61,8 @@ namespace galdanix
 
 		private void handleBackButton(object sender, KeyEventArgs e)
 		{
-			UISystem.SetScene(new OptionsScreen(), new CrossFadeTransition());
+			if (e.KeyEventType == KeyEventType.Up)
+				UISystem.SetScene(new OptionsScreen(), new CrossFadeTransition());
 		}
         
         public void handleScreenButton(object sender, TouchEventArgs e)

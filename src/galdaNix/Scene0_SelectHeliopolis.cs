@@ -648,7 +648,7 @@ namespace galdanix
 		}
 		private void buttonPressed(object sender, Sce.PlayStation.HighLevel.UI.KeyEventArgs e)
 		{
-			if (e.KeyType == Sce.PlayStation.HighLevel.UI.KeyType.Back)
+			if (e.KeyType == Sce.PlayStation.HighLevel.UI.KeyType.Back && e.KeyEventType == Sce.PlayStation.HighLevel.UI.KeyEventType.Up)
 				aqua.MessageSystem.Instance.postMessage(new UIMessage(UIMessage.MessageType.SHOW_GALAXY, UISystem.CurrentScene.Title));
 		}
 		

@@ -173,7 +173,7 @@ namespace galdanix
             object sender,
             KeyEventArgs e)
         {
-            if (e.KeyType == KeyType.Cancel)
+            if (e.KeyType == KeyType.Cancel && e.KeyEventType == KeyEventType.Up)
                 aqua.MessageSystem.Instance.postMessage(
                     new UIMessage(
                         UIMessage.MessageType.SHOW_GALAXY,

@@ -672,7 +672,7 @@ namespace  galdanix
         }
         private void buttonPressed(object sender, KeyEventArgs e)
         {
-            if (e.KeyType == KeyType.Escape) {
+            if (e.KeyType == KeyType.Escape && e.KeyEventType == KeyEventType.Up) {
                 aqua.MessageSystem.Instance.postMessage (new UIMessage (UIMessage.MessageType.SHOW_GALAXY, UISystem.CurrentScene.Title));
             }
         }

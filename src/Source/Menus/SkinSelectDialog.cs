@@ -494,7 +494,7 @@ namespace galdanix
 		
 		private void handleBackButton(object sender, KeyEventArgs e)
 		{
-			if (e.KeyType == KeyType.Back) {
+			if (e.KeyType == KeyType.Back && e.KeyEventType == KeyEventType.Up) {
 				SaveDataUtility.Instance.saveData();
 				GameSoundManager.Instance.playSound ("MenuBack");
 				Hide ();

@@ -660,7 +660,7 @@ namespace galdanix
 		
 		private void buttonPressed( object sender, KeyEventArgs e )
 		{
-			if (e.KeyType == KeyType.Circle) aqua.MessageSystem.Instance.postMessage(new UIMessage(UIMessage.MessageType.SHOW_GALAXY,  UISystem.CurrentScene.Title));
+			if (e.KeyType == KeyType.Circle && e.KeyEventType == KeyEventType.Up) aqua.MessageSystem.Instance.postMessage(new UIMessage(UIMessage.MessageType.SHOW_GALAXY,  UISystem.CurrentScene.Title));
 		}
 		
 		private void areaTouched( object sender, TouchEventArgs e )

@@ -73,7 +73,7 @@ namespace galdanix
 		}
 		
 		private void handleBackButton(object sender, KeyEventArgs e) {
-			if (e.KeyType == KeyType.Back) {
+			if (e.KeyType == KeyType.Back && e.KeyEventType == KeyEventType.Up) {
 				GameSoundManager.Instance.playSound("MenuBack");
 				
 				UISystem.SetScene(new FrontEndTitleScreen(), new CrossFadeTransition(500.0f, CrossFadeTransitionInterpolator.Linear));

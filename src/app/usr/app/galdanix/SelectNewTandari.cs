@@ -735,7 +735,7 @@ namespace galdanix
 		
 		private void buttonPressed(object sender, KeyEventArgs e)
 		{
-			if (e.KeyType == KeyType.Cross )
+			if (e.KeyType == KeyType.Cross && e.KeyEventType == KeyEventType.Up)
 			{
 				UIMessage message = new UIMessage( UIMessage.MessageType.SHOW_GALAXY, UISystem.CurrentScene.Title );
 				MessageSystem.Instance.postMessage(message);

@@ -369,7 +369,7 @@ namespace galdanix
 
 		private void backButtonPressed( object sender, KeyEventArgs e )
 		{
-			if( e.KeyType == KeyType.Cancel )
+			if( e.KeyType == KeyType.Cancel && e.KeyEventType == KeyEventType.Up )
 				this.backButtonTouched( sender, new TouchEventArgs( new TouchEventCollection() ) );
 		}
 
