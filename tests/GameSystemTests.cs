@@ -50,6 +50,8 @@ namespace galdanix.Tests
 				GameSystem.Instance.popState();
 				GameSystem.Instance.update();
 			}
+			while (!MessageSystem.Instance.queueEmpty<UIMessage>())
+				MessageSystem.Instance.getMessage<UIMessage>();
 		}
 
 		[Fact]
