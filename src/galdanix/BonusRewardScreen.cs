@@ -162,7 +162,7 @@ namespace galdanix
 				case LayoutOrientation.Vertical:
 				{
 					SlideInEffect slideInEffect = new SlideInEffect();
-					slideInEffect.Widget = ((Widget)MapButton);
+					slideInEffect.Widget = MapButton;
 					slideInEffect.MoveDirection = FourWayDirection.Left;
 					slideInEffect.Start();
 					break;
@@ -170,7 +170,7 @@ namespace galdanix
 				default:
 				{
 					SlideInEffect slideInEffect = new SlideInEffect();
-					slideInEffect.Widget = ((Widget)MapButton);
+					slideInEffect.Widget = MapButton;
 					slideInEffect.MoveDirection = FourWayDirection.Left;
 					slideInEffect.Start();
 					break;

@@ -12,11 +12,11 @@ namespace galdanix
 			List<Phase> phases = new List<Phase>();
 			PhaseProcessor phaseProcessor = new PhaseProcessor(phases);
 			
-			phases.Add((Phase)new LevelSelectLoadUpdatePhase());
-			phases.Add((Phase)new UIUpdatePhase());
-			phases.Add((Phase)new GraphicsSystemStartFramePhase());
-			phases.Add((Phase)new UIRenderPhase());
-			phases.Add((Phase)new GraphicsSystemEndFramePhase());
+			phases.Add(new LevelSelectLoadUpdatePhase());
+			phases.Add(new UIUpdatePhase());
+			phases.Add(new GraphicsSystemStartFramePhase());
+			phases.Add(new UIRenderPhase());
+			phases.Add(new GraphicsSystemEndFramePhase());
 			
 			setPhaseProcessor(ref phaseProcessor);
 		}

@@ -364,7 +364,7 @@ namespace  galdanix
 
                     this.Back.SetPosition(-30.000f, 480.000f);
                     this.Back.SetSize(256.000f, 64.000f);
-                    this.Back.Anchors = (Anchors)(Anchors.Bottom | Anchors.Height | Anchors.Left | Anchors.Width);
+                    this.Back.Anchors = Anchors.Bottom | Anchors.Height | Anchors.Left | Anchors.Width;
                     this.Back.Visible = true;
 
                     this.icon_ImperialCity.SetPosition(450.000f, 200.000f);
@@ -404,22 +404,22 @@ namespace  galdanix
 
                     this.Skins.SetPosition(639.000f, 486.000f);
                     this.Skins.SetSize(142.000f, 51.000f);
-                    this.Skins.Anchors = (Anchors)(Anchors.Bottom | Anchors.Height | Anchors.Right | Anchors.Width);
+                    this.Skins.Anchors = Anchors.Bottom | Anchors.Height | Anchors.Right | Anchors.Width;
                     this.Skins.Visible = true;
 
                     this.Shop.SetPosition(800.000f, 486.000f);
                     this.Shop.SetSize(142.000f, 51.000f);
-                    this.Shop.Anchors = (Anchors)(Anchors.Bottom | Anchors.Height | Anchors.Right | Anchors.Width);
+                    this.Shop.Anchors = Anchors.Bottom | Anchors.Height | Anchors.Right | Anchors.Width;
                     this.Shop.Visible = true;
 
                     this.ArrowPrevious.SetPosition(0.000f, 325.000f);
                     this.ArrowPrevious.SetSize(64.000f, 64.000f);
-                    this.ArrowPrevious.Anchors = (Anchors)(Anchors.Left);
+                    this.ArrowPrevious.Anchors = Anchors.Left;
                     this.ArrowPrevious.Visible = true;
 
                     this.ArrowNext.SetPosition(437.000f, 25.000f);
                     this.ArrowNext.SetSize(86.000f, 64.000f);
-                    this.ArrowNext.Anchors = (Anchors)(Anchors.Top);
+                    this.ArrowNext.Anchors = Anchors.Top;
                     this.ArrowNext.Visible = true;
                 }
                 break;
@@ -475,18 +475,18 @@ namespace  galdanix
                 case LayoutOrientation.Vertical:
                 {
                     SlideInEffect slideInEffect_text_challenge = new SlideInEffect();
-                    slideInEffect_text_challenge.Widget = (Widget)this.text_challenge;
+                    slideInEffect_text_challenge.Widget = this.text_challenge;
                     slideInEffect_text_challenge.MoveDirection = (FourWayDirection.Up);
                     slideInEffect_text_challenge.Start();
 
                     SlideInEffect slideInEffect_Skins = new SlideInEffect();
-                    slideInEffect_Skins.Widget = (Widget)this.Skins;
+                    slideInEffect_Skins.Widget = this.Skins;
                     slideInEffect_Skins.MoveDirection = (FourWayDirection.Left);
                     if (UserData.Instance.ActualData.ShopSkinLevel > 0)
                         slideInEffect_Skins.Start();
 
                     SlideInEffect slideInEffect_Shop = new SlideInEffect();
-                    slideInEffect_Shop.Widget = (Widget)this.Shop;
+                    slideInEffect_Shop.Widget = this.Shop;
                     slideInEffect_Shop.MoveDirection = (FourWayDirection.Right);
                     slideInEffect_Shop.Start();
 
@@ -499,13 +499,13 @@ namespace  galdanix
 
 
                     SlideInEffect slideInEffect_Skins = new SlideInEffect();
-                    slideInEffect_Skins.Widget = (Widget)this.Skins;
+                    slideInEffect_Skins.Widget = this.Skins;
                     slideInEffect_Skins.MoveDirection = (FourWayDirection.Left);
                     if (UserData.Instance.ActualData.ShopSkinLevel > 0)
                         slideInEffect_Skins.Start();
 
                     SlideInEffect slideInEffect_Shop = new SlideInEffect();
-                    slideInEffect_Shop.Widget = (Widget)this.Shop;
+                    slideInEffect_Shop.Widget = this.Shop;
                     slideInEffect_Shop.MoveDirection = (FourWayDirection.Right);
                     slideInEffect_Shop.Start();
 
@@ -541,7 +541,7 @@ namespace  galdanix
                 entry.Value.ButtonAction += areaTouched;
                 entry.Value.KeyEventReceived += buttonPressed;
                 coordinatesDictionary_[entry.Key] =
-                    new Vector2 ((float)getCentreX (entry.Value) *(float)(aqua.GraphicsSystem.Instance.Context.Screen.Width / (float)DesignWidth), (float)getCentreY (entry.Value) * (float)(aqua.GraphicsSystem.Instance.Context.Screen.Height / (float)DesignHeight));
+                    new Vector2 (getCentreX (entry.Value) * (aqua.GraphicsSystem.Instance.Context.Screen.Width / (float)DesignWidth), getCentreY (entry.Value) * (aqua.GraphicsSystem.Instance.Context.Screen.Height / (float)DesignHeight));
             } 
             UIFont font = new UIFont("/Application/galdanix_data/Fonts/pirulen rg.ttf", 28, Sce.PlayStation.Core.Imaging.FontStyle.Regular);
             this.text_kugrig.Font = font;

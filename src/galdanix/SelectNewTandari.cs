@@ -426,7 +426,7 @@ namespace galdanix
 				
 				this.Back.SetPosition(-30.0f, 480.0f);
 				this.Back.SetSize(256.0f, 64.0f);
-				this.Back.Anchors = (Anchors)(Anchors.Height|Anchors.Width|Anchors.Left|Anchors.Bottom);
+				this.Back.Anchors = Anchors.Height|Anchors.Width|Anchors.Left|Anchors.Bottom;
 				this.Back.Visible = true;
 				
 				this.icon_NewTandari.SetPosition(650.0f, 200.0f);
@@ -466,22 +466,22 @@ namespace galdanix
 				
 				this.Skins.SetPosition(639.0f, 486.0f);
 				this.Skins.SetSize(142.0f, 51.0f);
-				this.Skins.Anchors = (Anchors)(Anchors.Height|Anchors.Width|Anchors.Right|Anchors.Bottom);
+				this.Skins.Anchors = Anchors.Height|Anchors.Width|Anchors.Right|Anchors.Bottom;
 				this.Skins.Visible = true;
 				
 				this.Shop.SetPosition(800.0f, 486.0f);
 				this.Shop.SetSize(142.0f, 51.0f);
-				this.Shop.Anchors = (Anchors)(Anchors.Height|Anchors.Width|Anchors.Right|Anchors.Bottom);
+				this.Shop.Anchors = Anchors.Height|Anchors.Width|Anchors.Right|Anchors.Bottom;
 				this.Shop.Visible = true;
 				
 				this.ArrowPrevious.SetPosition(400.0f, 21.0f);
 				this.ArrowPrevious.SetSize(64.0f, 64.0f);
-				this.ArrowPrevious.Anchors = (Anchors)Anchors.Top;
+				this.ArrowPrevious.Anchors = Anchors.Top;
 				this.ArrowPrevious.Visible = true;
 				
 				this.ArrowNext.SetPosition(874.0f, 325.0f);
 				this.ArrowNext.SetSize(64.0f, 64.0f);
-				this.ArrowNext.Anchors = (Anchors)Anchors.Right;
+				this.ArrowNext.Anchors = Anchors.Right;
 				this.ArrowNext.Visible = true;
 				break;
 			}

@@ -633,8 +633,8 @@ namespace galdanix
 
 		public void setShopButtonFlashState(Boolean flashState)
 		{
-			if (flashState) Shop.BackgroundFilterColor = new UIColor((float)1.0f, (float)1.0f, (float)0.0f, (float)1.0f);
-			else Shop.BackgroundFilterColor = new UIColor((float)1.0f, (float)1.0f, (float)1.0f, (float)1.0f);
+			if (flashState) Shop.BackgroundFilterColor = new UIColor(1.0f, 1.0f, 0.0f, 1.0f);
+			else Shop.BackgroundFilterColor = new UIColor(1.0f, 1.0f, 1.0f, 1.0f);
 		}
 		
 		public Dictionary<string, Vector2> getCoordinates()
