@@ -150,8 +150,6 @@ namespace aqua
 			
 			foreach(KeyValuePair<string, List<ParticleEmitter>> currentEmitterList in emitters_)
 			{
-				List<ParticleEmitter> me = currentEmitterList.Value;
-				
 				foreach(ParticleEmitter currentEmitter in currentEmitterList.Value)
 				{
 					if(currentEmitter.Name == name)
@@ -169,8 +167,6 @@ namespace aqua
 			
 			foreach(KeyValuePair<string, List<ParticleEmitter>> currentEmitterList in emitters_)
 			{
-				List<ParticleEmitter> me = currentEmitterList.Value;
-				
 				foreach(ParticleEmitter currentEmitter in currentEmitterList.Value)
 				{
 					if(currentEmitter.Name == name)

@@ -35,7 +35,6 @@ namespace galdanix
 			GraphicsContext graphicsContext = GraphicsSystem.Instance.Context;
 
 			List<GameObject> shipList = gameScene.getObjectsOfType<FrontEndShip>();
-			BasicProgram basicProgram = ShaderManager.Instance.getShaderProgram ("DEFAULT_ALPHA_SHADER");
 			Texture2D shadowTexture1 = (Texture2D)TextureManager.Instance.getTexture("BlobShadow").Texture;
 			Texture2D shadowTexture2 = (Texture2D)TextureManager.Instance.getTexture("WedgeBlobShadow").Texture;
 			Texture2D shadowTexture3 = (Texture2D)TextureManager.Instance.getTexture("Enemy1BlobShadow").Texture;

@@ -33,7 +33,6 @@ namespace galdanix
             else
             {
                 // Create a visibility bound for rendering objects
-                GameScene scene = GameSceneManager.Instance.getCurrentScene();
                 PlayerShip player = GameSceneManager.Instance.getCurrentScene().getFirstObjectOfType<PlayerShip>();
 
                 float leftBound = 0.0f;

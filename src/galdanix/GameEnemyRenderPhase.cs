@@ -52,8 +52,6 @@ namespace galdanix
 				{
 					if (enemyShipModel != null)
 					{
-						Vector3 scale = new Vector3(1.0f, 1.0f, 1.0f);
-						
 						Matrix4 matrix = ship.getTransformMatrix();
 						
 						if (matrix.ColumnW.X < minVisibilityX || matrix.ColumnW.X > maxVisibilityX)
@@ -72,8 +70,6 @@ namespace galdanix
 					
 					if (enemyStealerModel != null)
 					{
-						Vector3 scale = new Vector3(1.0f, 1.0f, 1.0f);
-						
 						Matrix4 matrix = ship.getTransformMatrix();
 						
 						if (matrix.ColumnW.X < minVisibilityX || matrix.ColumnW.X > maxVisibilityX)
@@ -88,8 +84,6 @@ namespace galdanix
 				{
 					if (enemySwitcherModel != null)
 					{
-						Vector3 scale = new Vector3(1.0f, 1.0f, 1.0f);
-						
 						Matrix4 matrix = ship.getTransformMatrix();
 						
 						if (matrix.ColumnW.X < minVisibilityX || matrix.ColumnW.X > maxVisibilityX)

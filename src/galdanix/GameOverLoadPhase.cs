@@ -29,8 +29,6 @@ namespace galdanix
 				GameSystem.Instance.getTimer("CAMERA_TIMER").pause();
 				GameSystem.Instance.getTimer("PARTICLE_TIMER").pause();
 				
-				float fov = FMath.Radians(80.0f);
-				
 				GraphicsCamera camera = GameSystem.Instance.getCamera("Game3DCamera");
 				camera.NearClip = 0.1f;
 				camera.FarClip = 1860.0f;

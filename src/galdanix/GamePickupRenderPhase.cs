@@ -42,8 +42,6 @@ namespace galdanix
 			BasicModel bumpPickupModel = ModelManager.Instance.getModel("BUMP_PICKUP_MODEL");
 			BasicModel stealerPickupModel = ModelManager.Instance.getModel("STEALER_PICKUP_MODEL");
 			
-			BasicModel chevronModel = ModelManager.Instance.getModel("CHEVRON");
-			
 			// Visibility to render, behind and ahead
 			float maxVisibilityX = 0f, minVisibilityX = 0f;
 			PlayerShip playerShip = GameSceneManager.Instance.getCurrentScene().getFirstObjectOfType<PlayerShip>();
@@ -62,8 +60,6 @@ namespace galdanix
 				pickupYRotation_ -= 360.0f;
 			
 			// Only render the pickups within range
-			int pickupEnd = pickups.Count;
-			int pickupStart = pickups.Count;
 			for (int i = pickupStartIndex_; i < pickups.Count; ++i)
 			{
 				Pickup pickup = (Pickup)pickups[i];
@@ -71,12 +67,10 @@ namespace galdanix
 				if (matrix.M41 < minVisibilityX)
 				{
 					pickupStartIndex_ = i;
-					pickupStart = i;
 					continue;
 				}
 				if (matrix.M41 > maxVisibilityX)
 				{
-					pickupEnd = i;
 					break;
 				}
 				

@@ -33,8 +33,6 @@ namespace galdanix
 			GraphicsSystem graphicsSystem = GraphicsSystem.Instance;
 			GraphicsContext graphics = graphicsSystem.Context;
 			
-			int bufferWidth = graphics.GetFrameBuffer().Width;
-			int bufferHeight= graphics.GetFrameBuffer().Height;
 			int screenWidth = graphics.Screen.Width;
 			int screenHeight = graphics.Screen.Height;
 			

@@ -438,8 +438,7 @@ namespace galdanix
 				int mult = (int)(UserData.Instance.ActualData.SurvivalMaxDistance / currentScene.SurvivalInfo.DistanceRewardStep);
 				mult++;
 				
-				float nextRewardDistance = mult * currentScene.SurvivalInfo.DistanceRewardStep;
-				nextRewardDistance_ = nextRewardDistance;
+				nextRewardDistance_ = mult * currentScene.SurvivalInfo.DistanceRewardStep;
 			}
 		}
 		

@@ -86,8 +86,6 @@ namespace galdanix
 			break;
 			case LevelSelectLoadingState.LEVEL_SELECT_LOAD_SOUNDS:
 			{
-				Scene scene = UISystem.CurrentScene;
-				
 				GameSoundManager.Instance.playMusic("LevelSelectMusic", true);
 				
 				currentState_++;

@@ -202,8 +202,6 @@ namespace galdanix
 		
 		public void SetWidgetLayout(LayoutOrientation orientation)
 		{
-			LayoutOrientation currentLayoutOrientation  = orientation;
-		
 			switch(orientation)
 			{
 			case LayoutOrientation.Vertical:
@@ -452,9 +450,7 @@ namespace galdanix
 		// Show event handler (attached to the Showing event).
 		private void onShowing(object sender, EventArgs e)
 		{
-			LayoutOrientation currentLayoutOrientation = this._currentLayoutOrientation;
-		
-			switch(currentLayoutOrientation)
+			switch(this._currentLayoutOrientation)
 			{
 			case LayoutOrientation.Vertical:
 				this.text_challenge.Visible = false;
@@ -470,9 +466,7 @@ namespace galdanix
 		
 		private void onShown(object sender, EventArgs e)
 		{
-			LayoutOrientation currentLayoutOrientation = this._currentLayoutOrientation;
-		
-			switch(currentLayoutOrientation)
+			switch(this._currentLayoutOrientation)
 			{
 			case LayoutOrientation.Vertical:
 				SlideInEffect slideInEffect = new SlideInEffect();

@@ -367,8 +367,7 @@ namespace galdanix
 				Time = 300,
 				Interpolator = FadeOutEffectInterpolator.Smoothly
 			};
-			UserData.Skin skin = UserData.Instance.CurrentSkin;
-			selectionSkin_ = skin;
+			selectionSkin_ = UserData.Instance.CurrentSkin;
 			setSkinView(selectionSkin_);
 			activeText_.Font = new UIFont("/Application/galdanix_data/Fonts/pirulen rg.ttf", 22, FontStyle.Regular);
 			backButton_.KeyEventReceived += new EventHandler<KeyEventArgs>(handleBackButton);
