@@ -141,7 +141,7 @@ namespace galdanix
             modelManager.loadModel("TRACK_LANE_MODEL_NEON", "/Application/galdanix_data/Models/Tracks/track01_neon.mdx");
             GameSceneManager.Instance.clearAllScenes();
             GameScene titleScene = new GameScene();
-            titleScene.LaneSpace = 6;
+            titleScene.LaneSpace = LANE_SPACING;
             titleScene.ZLaneStart = 1;
             titleScene.CurvatureHorizontal = 50.0f;
             titleScene.CurvatureVertical = 50.0f;
