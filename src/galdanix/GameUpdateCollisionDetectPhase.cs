@@ -102,7 +102,7 @@ namespace galdanix
 									HudMessage hudMessage = new HudMessage();
 									hudMessage.ShakeHud = true;
 									hudMessage.TimerValue = 0.2f;
-									hudMessage.ShakeMultitude = 0.2f;
+									hudMessage.ShakeMultiplier = 0.2f;
 									MessageSystem.Instance.postMessage<HudMessage>(hudMessage);
 									
 									CameraMessage cameraMessage = new CameraMessage();
@@ -179,7 +179,7 @@ namespace galdanix
 									HudMessage hudMessage = new HudMessage();
 									hudMessage.ShakeHud = true;
 									hudMessage.TimerValue = 0.2f;
-									hudMessage.ShakeMultitude = 0.2f;
+									hudMessage.ShakeMultiplier = 0.2f;
 									MessageSystem.Instance.postMessage<HudMessage>(hudMessage);
 								
 									CameraMessage cameraMessage = new CameraMessage();

@@ -330,7 +330,7 @@ namespace galdanix
 					{
 						shakeTimer_ = currentMessage.TimerValue;
 						hudShaking_ = true;
-						shakeMultiplier_ = currentMessage.ShakeMultitude;
+						shakeMultiplier_ = currentMessage.ShakeMultiplier;
 					}
 					
 					if(currentMessage.ShowCreditsReward)

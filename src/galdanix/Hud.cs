@@ -1932,9 +1932,9 @@ private Sce.PlayStation.HighLevel.UI.LayoutOrientation _currentLayoutOrientation
         }
 
         // Sets credits text.
-        public void setCredits(float distance)
+        public void setCredits(float credits)
         {
-			moneyValueLabel_.Text = distance.ToString("#0");
+			moneyValueLabel_.Text = credits.ToString("#0");
         }
         // ---------------------------------------
         // EVENT HANDLERS

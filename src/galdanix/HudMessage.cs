@@ -15,9 +15,9 @@ namespace galdanix
 		bool showWarningIcon_;
 		
 		bool showCreditsReward_;
-		bool showCreditsRewardNoEffect_;
+		bool showCreditsRewardWithEffect_;
 		bool hideCreditsReward_;
-		bool hideCreditsRewardNoEffect_;
+		bool hideCreditsRewardWithEffect_;
 
 		bool updateHudXPosition_;
 		bool updateHudZPosition_;
@@ -28,7 +28,7 @@ namespace galdanix
 		float hudZTargetPosition_;
 		
 		float timerValue_;
-		float shakeMultitude_;
+		float shakeMultiplier_;
 		
 		string creditsRewardText_;
 		string warningText_;
@@ -81,8 +81,8 @@ namespace galdanix
 		}
 		
 		public bool ShowCreditsRewardWithEffect {
-			get { return showCreditsRewardNoEffect_; }
-			set { showCreditsRewardNoEffect_ = value; }
+			get { return showCreditsRewardWithEffect_; }
+			set { showCreditsRewardWithEffect_ = value; }
 		}
 		
 		public bool HideCreditsReward {
@@ -91,8 +91,8 @@ namespace galdanix
 		}
 		
 		public bool HideCreditsRewardWithEffect {
-			get { return hideCreditsRewardNoEffect_; }
-			set { hideCreditsRewardNoEffect_ = value; }
+			get { return hideCreditsRewardWithEffect_; }
+			set { hideCreditsRewardWithEffect_ = value; }
 		}
 		
 		public bool UpdateHudXPosition {
@@ -125,9 +125,9 @@ namespace galdanix
 			set { timerValue_ = value; }
 		}
 		
-		public float ShakeMultitude {
-			get { return shakeMultitude_; }
-			set { shakeMultitude_ = value; }
+		public float ShakeMultiplier {
+			get { return shakeMultiplier_; }
+			set { shakeMultiplier_ = value; }
 		}
 		
 		public string CreditsRewardText {
