@@ -67,14 +67,14 @@ namespace galdanix
                 int vectorCount = alphaObjects.Count;
 
                 // Get the alpha models
-                Sce.PlayStation.HighLevel.Model.BasicModel model1 = ModelManager.Instance.getModel("PICKUP_BEAM_BLUE");
-                Sce.PlayStation.HighLevel.Model.BasicModel model2 = ModelManager.Instance.getModel("PICKUP_BEAM_CYAN");
-                Sce.PlayStation.HighLevel.Model.BasicModel model3 = ModelManager.Instance.getModel("PICKUP_BEAM_GREEN");
-                Sce.PlayStation.HighLevel.Model.BasicModel model4 = ModelManager.Instance.getModel("PICKUP_BEAM_MAGENTA");
-                Sce.PlayStation.HighLevel.Model.BasicModel model5 = ModelManager.Instance.getModel("PICKUP_BEAM_RED");
-                Sce.PlayStation.HighLevel.Model.BasicModel model6 = ModelManager.Instance.getModel("PICKUP_BEAM_YELLOW");
-                Sce.PlayStation.HighLevel.Model.BasicModel model7 = ModelManager.Instance.getModel("PICKUP_BEAM_ORANGE");
-                Sce.PlayStation.HighLevel.Model.BasicModel model8 = ModelManager.Instance.getModel("PICKUP_BEAM_WHITE");
+                Sce.PlayStation.HighLevel.Model.BasicModel beamBlueModel = ModelManager.Instance.getModel("PICKUP_BEAM_BLUE");
+                Sce.PlayStation.HighLevel.Model.BasicModel beamCyanModel = ModelManager.Instance.getModel("PICKUP_BEAM_CYAN");
+                Sce.PlayStation.HighLevel.Model.BasicModel beamGreenModel = ModelManager.Instance.getModel("PICKUP_BEAM_GREEN");
+                Sce.PlayStation.HighLevel.Model.BasicModel beamMagentaModel = ModelManager.Instance.getModel("PICKUP_BEAM_MAGENTA");
+                Sce.PlayStation.HighLevel.Model.BasicModel beamRedModel = ModelManager.Instance.getModel("PICKUP_BEAM_RED");
+                Sce.PlayStation.HighLevel.Model.BasicModel beamYellowModel = ModelManager.Instance.getModel("PICKUP_BEAM_YELLOW");
+                Sce.PlayStation.HighLevel.Model.BasicModel beamOrangeModel = ModelManager.Instance.getModel("PICKUP_BEAM_ORANGE");
+                Sce.PlayStation.HighLevel.Model.BasicModel beamWhiteModel = ModelManager.Instance.getModel("PICKUP_BEAM_WHITE");
 
                 Sce.PlayStation.HighLevel.Model.BasicModel barrierModel = ModelManager.Instance.getModel("BARRIER_MODEL");
 
@@ -82,13 +82,13 @@ namespace galdanix
                 Sce.PlayStation.HighLevel.Model.BasicModel enemyStealerBeamModel = ModelManager.Instance.getModel("ENEMY_STEALER_BEAM_MODEL");
                 Sce.PlayStation.HighLevel.Model.BasicModel recordTextModel = ModelManager.Instance.getModel("RECORD_TEXT_MODEL");
                 Sce.PlayStation.HighLevel.Model.BasicModel boosterMessageModel = ModelManager.Instance.getModel("BOOST_PICKUP_EXTRA_MODEL");
-                Sce.PlayStation.HighLevel.Model.BasicModel teleportModel = ModelManager.Instance.getModel("TELEPORT_VORTEX_MODEL");
-                Sce.PlayStation.HighLevel.Model.BasicModel teleportVortexModel = ModelManager.Instance.getModel("CHEVRON");
+                Sce.PlayStation.HighLevel.Model.BasicModel teleportVortexModel = ModelManager.Instance.getModel("TELEPORT_VORTEX_MODEL");
+                Sce.PlayStation.HighLevel.Model.BasicModel chevronModel = ModelManager.Instance.getModel("CHEVRON");
 
                 Sce.PlayStation.HighLevel.Model.BasicModel shieldModel = ModelManager.Instance.getModel("SHIP_BARRIER_SHIELD_MODEL");
 
                 Sce.PlayStation.HighLevel.Model.BasicModel enemyShipBoosterModel = ModelManager.Instance.getModel("ENEMY_SHIP_BOOSTER_MODEL");
-                Sce.PlayStation.HighLevel.Model.BasicModel lsSpawnerBoosterModel = ModelManager.Instance.getModel("ENEMY_SWITCHER_BOOSTER_MODEL");
+                Sce.PlayStation.HighLevel.Model.BasicModel enemySwitcherBoosterModel = ModelManager.Instance.getModel("ENEMY_SWITCHER_BOOSTER_MODEL");
 
                 Sce.PlayStation.HighLevel.Model.BasicModel explosionSphereModel = ModelManager.Instance.getModel("EXPLOSION_SPHERE_MODEL");
                 Sce.PlayStation.HighLevel.Model.BasicModel explosionPlaneModel = ModelManager.Instance.getModel("EXPLOSION_PLANE_MODEL");
@@ -111,51 +111,51 @@ namespace galdanix
                             case AlphaObject.ObjectType.TYPE_BEAM_ORANGE:
                                 // Rotate it 180 degrees in the local y axis
                                 objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationY(Sce.PlayStation.Core.FMath.Radians(180.0f));
-                                model7.SetWorldMatrix(ref objectMatrix);
-                                model7.Update();
-                                model7.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                beamOrangeModel.SetWorldMatrix(ref objectMatrix);
+                                beamOrangeModel.Update();
+                                beamOrangeModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
                                 break;
                             case AlphaObject.ObjectType.TYPE_BEAM_BLUE:
                                 objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationY(Sce.PlayStation.Core.FMath.Radians(180.0f));
-                                model1.SetWorldMatrix(ref objectMatrix);
-                                model1.Update();
-                                model1.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                beamBlueModel.SetWorldMatrix(ref objectMatrix);
+                                beamBlueModel.Update();
+                                beamBlueModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
                                 break;
                             case AlphaObject.ObjectType.TYPE_BEAM_CYAN:
                                 objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationY(Sce.PlayStation.Core.FMath.Radians(180.0f));
-                                model2.SetWorldMatrix(ref objectMatrix);
-                                model2.Update();
-                                model2.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                beamCyanModel.SetWorldMatrix(ref objectMatrix);
+                                beamCyanModel.Update();
+                                beamCyanModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
                                 break;
                             case AlphaObject.ObjectType.TYPE_BEAM_GREEN:
                                 objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationY(Sce.PlayStation.Core.FMath.Radians(180.0f));
-                                model3.SetWorldMatrix(ref objectMatrix);
-                                model3.Update();
-                                model3.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                beamGreenModel.SetWorldMatrix(ref objectMatrix);
+                                beamGreenModel.Update();
+                                beamGreenModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
                                 break;
                             case AlphaObject.ObjectType.TYPE_BEAM_MAGENTA:
                                 objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationY(Sce.PlayStation.Core.FMath.Radians(180.0f));
-                                model4.SetWorldMatrix(ref objectMatrix);
-                                model4.Update();
-                                model4.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                beamMagentaModel.SetWorldMatrix(ref objectMatrix);
+                                beamMagentaModel.Update();
+                                beamMagentaModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
                                 break;
                             case AlphaObject.ObjectType.TYPE_BEAM_RED:
                                 objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationY(Sce.PlayStation.Core.FMath.Radians(180.0f));
-                                model5.SetWorldMatrix(ref objectMatrix);
-                                model5.Update();
-                                model5.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                beamRedModel.SetWorldMatrix(ref objectMatrix);
+                                beamRedModel.Update();
+                                beamRedModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
                                 break;
                             case AlphaObject.ObjectType.TYPE_BEAM_YELLOW:
                                 objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationY(Sce.PlayStation.Core.FMath.Radians(180.0f));
-                                model6.SetWorldMatrix(ref objectMatrix);
-                                model6.Update();
-                                model6.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                beamYellowModel.SetWorldMatrix(ref objectMatrix);
+                                beamYellowModel.Update();
+                                beamYellowModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
                                 break;
                             case AlphaObject.ObjectType.TYPE_BEAM_WHITE:
                                 objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationY(Sce.PlayStation.Core.FMath.Radians(180.0f));
-                                model8.SetWorldMatrix(ref objectMatrix);
-                                model8.Update();
-                                model8.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                beamWhiteModel.SetWorldMatrix(ref objectMatrix);
+                                beamWhiteModel.Update();
+                                beamWhiteModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
                                 break;
                             case AlphaObject.ObjectType.TYPE_BARRIER_RED:
                                 barrierModel.Textures[0] = aqua.TextureManager.Instance.getTexture("RedBarrierTexture");
@@ -201,43 +201,43 @@ namespace galdanix
                                 }
                                 break;
                             case AlphaObject.ObjectType.TYPE_PICKUP_TELEPORT_VORTEX:
-                                if (teleportModel != null)
-                                {
-                                    objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationX(Sce.PlayStation.Core.FMath.Radians(teleportVortexRotation_));
-                                    teleportModel.SetWorldMatrix(ref objectMatrix);
-                                    teleportModel.Update();
-                                    teleportModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
-                                }
-                                break;
-                            case AlphaObject.ObjectType.TYPE_CHEVRON_LEFT:
                                 if (teleportVortexModel != null)
                                 {
-                                    objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationY(Sce.PlayStation.Core.FMath.Radians(165.0f));
-                                    Sce.PlayStation.Core.Matrix4 leftListObjectMatrix = objectMatrix;
-                                    objectMatrix.ColumnW = new Sce.PlayStation.Core.Vector4(objectMatrix.ColumnW.X, objectMatrix.ColumnW.Y, objectMatrix.ColumnW.Z + 1.0f, objectMatrix.ColumnW.W);
-                                    leftListObjectMatrix.ColumnW = new Sce.PlayStation.Core.Vector4(leftListObjectMatrix.ColumnW.X + 1.0f, leftListObjectMatrix.ColumnW.Y, leftListObjectMatrix.ColumnW.Z - 1.0f, leftListObjectMatrix.ColumnW.W);
-                                    teleportVortexModel.SetWorldMatrix(ref leftListObjectMatrix);
-                                    teleportVortexModel.Update();
-                                    teleportVortexModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                    objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationX(Sce.PlayStation.Core.FMath.Radians(teleportVortexRotation_));
                                     teleportVortexModel.SetWorldMatrix(ref objectMatrix);
                                     teleportVortexModel.Update();
                                     teleportVortexModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
                                 }
                                 break;
+                            case AlphaObject.ObjectType.TYPE_CHEVRON_LEFT:
+                                if (chevronModel != null)
+                                {
+                                    objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationY(Sce.PlayStation.Core.FMath.Radians(165.0f));
+                                    Sce.PlayStation.Core.Matrix4 leftListObjectMatrix = objectMatrix;
+                                    objectMatrix.ColumnW = new Sce.PlayStation.Core.Vector4(objectMatrix.ColumnW.X, objectMatrix.ColumnW.Y, objectMatrix.ColumnW.Z + 1.0f, objectMatrix.ColumnW.W);
+                                    leftListObjectMatrix.ColumnW = new Sce.PlayStation.Core.Vector4(leftListObjectMatrix.ColumnW.X + 1.0f, leftListObjectMatrix.ColumnW.Y, leftListObjectMatrix.ColumnW.Z - 1.0f, leftListObjectMatrix.ColumnW.W);
+                                    chevronModel.SetWorldMatrix(ref leftListObjectMatrix);
+                                    chevronModel.Update();
+                                    chevronModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                    chevronModel.SetWorldMatrix(ref objectMatrix);
+                                    chevronModel.Update();
+                                    chevronModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                }
+                                break;
                             case AlphaObject.ObjectType.TYPE_CHEVRON_RIGHT:
-                                if (teleportVortexModel != null)
+                                if (chevronModel != null)
                                 {
                                     // Rotate it 15 degrees in the local y axis
                                     objectMatrix = objectMatrix * Sce.PlayStation.Core.Matrix4.RotationY(Sce.PlayStation.Core.FMath.Radians(15.0f));
                                     Sce.PlayStation.Core.Matrix4 rightListObjectMatrix = objectMatrix;
                                     objectMatrix.ColumnW = new Sce.PlayStation.Core.Vector4(objectMatrix.ColumnW.X + 1.0f, objectMatrix.ColumnW.Y, objectMatrix.ColumnW.Z + 1.0f, objectMatrix.ColumnW.W);
                                     rightListObjectMatrix.ColumnW = new Sce.PlayStation.Core.Vector4(rightListObjectMatrix.ColumnW.X, rightListObjectMatrix.ColumnW.Y, rightListObjectMatrix.ColumnW.Z - 1.0f, rightListObjectMatrix.ColumnW.W);
-                                    teleportVortexModel.SetWorldMatrix(ref objectMatrix);
-                                    teleportVortexModel.Update();
-                                    teleportVortexModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
-                                    teleportVortexModel.SetWorldMatrix(ref rightListObjectMatrix);
-                                    teleportVortexModel.Update();
-                                    teleportVortexModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                    chevronModel.SetWorldMatrix(ref objectMatrix);
+                                    chevronModel.Update();
+                                    chevronModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                    chevronModel.SetWorldMatrix(ref rightListObjectMatrix);
+                                    chevronModel.Update();
+                                    chevronModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
                                 }
                                 break;
 
@@ -290,16 +290,16 @@ namespace galdanix
                     else if (enem.Type == EnemyShip.EnemyType.LANE_SWITCHER)
                     {
                         // Switcher booster MODEL
-                        if (lsSpawnerBoosterModel != null)
+                        if (enemySwitcherBoosterModel != null)
                         {
                             Sce.PlayStation.Core.Matrix4 enemHoverMatrix = enem.getTransformMatrix();
 
                             // Cull objects moved past the visibility
                             if (enemHoverMatrix.ColumnW.X >= rightBound && enemHoverMatrix.ColumnW.X <= leftBound)
                             {
-                                lsSpawnerBoosterModel.SetWorldMatrix(ref enemHoverMatrix);
-                                lsSpawnerBoosterModel.Update();
-                                lsSpawnerBoosterModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
+                                enemySwitcherBoosterModel.SetWorldMatrix(ref enemHoverMatrix);
+                                enemySwitcherBoosterModel.Update();
+                                enemySwitcherBoosterModel.Draw(aqua.GraphicsSystem.Instance.Context, shaderProgram);
                             }
                         }
                     }

@@ -24,7 +24,7 @@ namespace galdanix
 				return getState();
 			}
 			
-			List<GameObject> ships = GameSceneManager.Instance.getCurrentScene().getObjectsOfType<Environment>();
+			List<GameObject> environments = GameSceneManager.Instance.getCurrentScene().getObjectsOfType<Environment>();
 			BasicModel cityStart = ModelManager.Instance.getModel("CITY_START");
 			BasicModel cityEnd = ModelManager.Instance.getModel("CITY_END");
 			BasicModel recordBanner = ModelManager.Instance.getModel("RECORD_BANNER_MODEL");
@@ -46,7 +46,7 @@ namespace galdanix
 			
 			BasicProgram textureShader = ShaderManager.Instance.getShaderProgram("DEFAULT_SHADER");
 			
-			foreach (Environment env in ships)
+			foreach (Environment env in environments)
 			{
 				if (env.Type == Environment.EnvironmentType.START_AREA)
 				{

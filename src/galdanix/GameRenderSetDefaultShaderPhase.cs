@@ -25,7 +25,7 @@ namespace galdanix
 			Matrix4 projMatrix = GameSystem.Instance.getCamera ("Game3DCamera").ProjectionMatrix;
 			Matrix4 viewMatrix = GameSystem.Instance.getCamera ("Game3DCamera").ViewMatrix;
 			Vector2 fogRange;
-			Vector3 scale = new Vector3(1.0f, 1.0f, 1.0f);
+			Vector3 defaultColour = new Vector3(1.0f, 1.0f, 1.0f);
 			
 			if (GameSceneManager.Instance.getCurrentScene() != null)
 				fogRange = GameSceneManager.Instance.getCurrentScene().FogRange;
@@ -60,7 +60,7 @@ namespace galdanix
 			defaultShader.Parameters.SetFogColor(ref fogColour);
 			
 			// Set floating point variable
-			defaultShader.SetUniformValue(defaultShader.FindUniform("u_color"), ref scale);
+			defaultShader.SetUniformValue(defaultShader.FindUniform("u_color"), ref defaultColour);
 			
 			
 			// Same for the alpha shader as the main shader
@@ -84,7 +84,7 @@ namespace galdanix
 				defaultAlphaShader.Parameters.SetFogColor(ref fogColour);
 				
 				// Set floating point variable
-				defaultAlphaShader.SetUniformValue(defaultAlphaShader.FindUniform("u_color"), ref scale);
+				defaultAlphaShader.SetUniformValue(defaultAlphaShader.FindUniform("u_color"), ref defaultColour);
 			}
 			
 			// Render in the correct order

@@ -43,7 +43,7 @@ namespace galdanix
 			}
 				
 			BasicModel laneEndBlockModel = ModelManager.Instance.getModel("LANE_END_BLOCK_MODEL");
-			BasicModel neonTrackModel = ModelManager.Instance.getModel("LANE_END_BLOCK_NEON_MODEL");
+			BasicModel laneEndBlockNeonModel = ModelManager.Instance.getModel("LANE_END_BLOCK_NEON_MODEL");
 			
 			float maxTrackRenderDistance = 0;
 			float minTrackRenderDistance = 0;
@@ -61,7 +61,7 @@ namespace galdanix
 			// PASS ONE - Normal Track Pieces
 			BasicProgram defaultShaderProgram = ShaderManager.Instance.getShaderProgram("DEFAULT_SHADER");
 			BasicModel trackModel = ModelManager.Instance.getModel("TRACK_LANE_MODEL_MAIN");
-			BasicModel neonTrackModelNeon = ModelManager.Instance.getModel("TRACK_LANE_MODEL_NEON");
+			BasicModel trackNeonModel = ModelManager.Instance.getModel("TRACK_LANE_MODEL_NEON");
 			
 			Sce.PlayStation.Core.Vector3 colour = (new Sce.PlayStation.Core.Vector3(1.0f));
 			Sce.PlayStation.Core.Vector3 laneColour;
@@ -105,9 +105,9 @@ namespace galdanix
 				// 2nd pass
 				// The neon track uses the default colour
 				defaultShaderProgram.SetUniformValue(colourUniformID, ref colour);
-				neonTrackModelNeon.SetWorldMatrix(ref tempTrackPieceMatrix);
-				neonTrackModelNeon.Update();
-				neonTrackModelNeon.Draw(context, defaultShaderProgram);
+				trackNeonModel.SetWorldMatrix(ref tempTrackPieceMatrix);
+				trackNeonModel.Update();
+				trackNeonModel.Draw(context, defaultShaderProgram);
 			}
 			
 			for (tempIndex = trackPieceBrokenStartIndex_; tempIndex < trackPieceBrokenArray.Count; tempIndex++)
@@ -144,9 +144,9 @@ namespace galdanix
 				laneEndBlockModel.Draw(context, defaultShaderProgram);
 				
 				// Neon lane end block
-				neonTrackModel.SetWorldMatrix(ref tempTrackPieceMatrix);
-				neonTrackModel.Update();
-				neonTrackModel.Draw(context, defaultShaderProgram);
+				laneEndBlockNeonModel.SetWorldMatrix(ref tempTrackPieceMatrix);
+				laneEndBlockNeonModel.Update();
+				laneEndBlockNeonModel.Draw(context, defaultShaderProgram);
 				
 				// Second lane end block
 				laneEndBlockModel.SetWorldMatrix(ref secondTrackPieceMatrix);
@@ -154,9 +154,9 @@ namespace galdanix
 				laneEndBlockModel.Draw(GraphicsSystem.Instance.Context, defaultShaderProgram);
 				
 				// Neon lane end block
-				neonTrackModel.SetWorldMatrix(ref secondTrackPieceMatrix);
-				neonTrackModel.Update();
-				neonTrackModel.Draw(context, defaultShaderProgram);
+				laneEndBlockNeonModel.SetWorldMatrix(ref secondTrackPieceMatrix);
+				laneEndBlockNeonModel.Update();
+				laneEndBlockNeonModel.Draw(context, defaultShaderProgram);
 			}
 			
 			// 
