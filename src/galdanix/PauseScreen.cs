@@ -247,10 +247,10 @@ namespace galdanix
 				
 				break;
 				default:
-				var slide_quit_L = new SlideInEffect();
-				slide_quit_L.Widget = restartButton_;
-				slide_quit_L.MoveDirection = FourWayDirection.Right;
-				slide_quit_L.Start();
+				var slide_restart_L = new SlideInEffect();
+				slide_restart_L.Widget = restartButton_;
+				slide_restart_L.MoveDirection = FourWayDirection.Right;
+				slide_restart_L.Start();
 				
 				var slide_resume_L = new SlideInEffect();
 				slide_resume_L.Widget = resumeButton_;
@@ -267,17 +267,17 @@ namespace galdanix
 				{
 					if( gs.RandomGeneratedObjects == true )
 					{
-						var slide_levelselect_L = new SlideInEffect();
-						slide_levelselect_L.Widget = quitButton_;
-						slide_levelselect_L.MoveDirection = FourWayDirection.Left;
-						slide_levelselect_L.Start();
+						var slide_quit_L = new SlideInEffect();
+						slide_quit_L.Widget = quitButton_;
+						slide_quit_L.MoveDirection = FourWayDirection.Left;
+						slide_quit_L.Start();
 					}
 					else
 					{
-						var slide_quit_L2 = new SlideInEffect();
-						slide_quit_L2.Widget = levelSelectButton_;
-						slide_quit_L2.MoveDirection = FourWayDirection.Left;
-						slide_quit_L2.Start();
+						var slide_levelSelect_L = new SlideInEffect();
+						slide_levelSelect_L.Widget = levelSelectButton_;
+						slide_levelSelect_L.MoveDirection = FourWayDirection.Left;
+						slide_levelSelect_L.Start();
 					}
 				}
 				
