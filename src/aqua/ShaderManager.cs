@@ -35,11 +35,11 @@ namespace aqua
 			return getShaderProgram( shaderName.GetHashCode() );
 		}
 		
-		public BasicProgram getShaderProgram( int modelId )
+		public BasicProgram getShaderProgram( int shaderId )
 		{
-			if( shaderPrograms_.ContainsKey( modelId ) )		
+			if( shaderPrograms_.ContainsKey( shaderId ) )		
 			{
-				return shaderPrograms_[ modelId ];
+				return shaderPrograms_[ shaderId ];
 			}
 			else
 			{
@@ -47,9 +47,9 @@ namespace aqua
 			}
 		}
 		
-		public bool removeShaderProgram( String modelName )
+		public bool removeShaderProgram( String shaderName )
 		{
-			return removeShaderProgram( modelName.GetHashCode() );
+			return removeShaderProgram( shaderName.GetHashCode() );
 		}
 		
 		public bool removeShaderProgram( int shaderId )

@@ -272,9 +272,9 @@ Hidden += delegate (object sender, EventArgs e)
 {
 if (survivalMode_)
 {
-    PlayerMessage lInMsg1=new PlayerMessage(PlayerMessage.MessageType.RESUME);
-    lInMsg1.PlayerVelocity=10.0f;
-    aqua.MessageSystem.Instance.postMessage<PlayerMessage>(lInMsg1);
+    PlayerMessage resumeMessage=new PlayerMessage(PlayerMessage.MessageType.RESUME);
+    resumeMessage.PlayerVelocity=10.0f;
+    aqua.MessageSystem.Instance.postMessage<PlayerMessage>(resumeMessage);
     GameSystem.Instance.changeState<GameLoadState>();
 }
 };
@@ -395,17 +395,17 @@ void handleSurvivalButton(object sender, TouchEventArgs e)
 {
 
 missionModeButton_.TextColor = new UIColor( 241/255f, 197/255f, 71/255f, 1.0f );
-GameSceneMessage lFirstSceneMessage = new GameSceneMessage();
-lFirstSceneMessage.SceneName = "Survival_Scene";
-lFirstSceneMessage.Type = GameSceneMessage.SceneType.RANDOM_GENERATED;
-lFirstSceneMessage.SetAsCurrentScene = true;
-lFirstSceneMessage.LaneSpace=6.0f;
-lFirstSceneMessage.TrackPieceDistance=30.0f;
-lFirstSceneMessage.ZLaneStart=0;
-lFirstSceneMessage.SceneFrom="SurvivalStart";
-lFirstSceneMessage.SceneTo="SurvivalEnd";
+GameSceneMessage survivalSceneMessage = new GameSceneMessage();
+survivalSceneMessage.SceneName = "Survival_Scene";
+survivalSceneMessage.Type = GameSceneMessage.SceneType.RANDOM_GENERATED;
+survivalSceneMessage.SetAsCurrentScene = true;
+survivalSceneMessage.LaneSpace=6.0f;
+survivalSceneMessage.TrackPieceDistance=30.0f;
+survivalSceneMessage.ZLaneStart=0;
+survivalSceneMessage.SceneFrom="SurvivalStart";
+survivalSceneMessage.SceneTo="SurvivalEnd";
 
-aqua.MessageSystem.Instance.postMessage<GameSceneMessage>(lFirstSceneMessage);
+aqua.MessageSystem.Instance.postMessage<GameSceneMessage>(survivalSceneMessage);
 
 // Set the new scene with a transition of 500 milliseconds
 UISystem.SetScene(null,new CrossFadeTransition(500));
@@ -418,9 +418,9 @@ GameSoundManager.Instance.playSound("MenuSurvival");
 //----
 void handleQuitButton(object sender, TouchEventArgs e)
 {
-ApplicationLoopMessage lInMsg=new ApplicationLoopMessage();
-lInMsg.EndMainLoop=true;
-aqua.MessageSystem.Instance.postMessage<ApplicationLoopMessage>(lInMsg);
+ApplicationLoopMessage quitMessage=new ApplicationLoopMessage();
+quitMessage.EndMainLoop=true;
+aqua.MessageSystem.Instance.postMessage<ApplicationLoopMessage>(quitMessage);
 
 
 }
@@ -453,9 +453,9 @@ UISystem.SetScene(OptionsScreen, new CrossFadeTransition(500));
     {
 if (survivalMode_)
 {
-    PlayerMessage lInMsg1=new PlayerMessage(PlayerMessage.MessageType.RESUME);
-    lInMsg1.PlayerVelocity=10.0f;
-    aqua.MessageSystem.Instance.postMessage<PlayerMessage>(lInMsg1);
+    PlayerMessage resumeMessage=new PlayerMessage(PlayerMessage.MessageType.RESUME);
+    resumeMessage.PlayerVelocity=10.0f;
+    aqua.MessageSystem.Instance.postMessage<PlayerMessage>(resumeMessage);
     GameSystem.Instance.changeState<GameLoadState>();
 }
 

@@ -45,10 +45,10 @@ namespace galdanix
 			phases.Add(new GraphicsSystemEndFramePhase());
 			
 			// Add phases to phase processor
-			PhaseProcessor tm = new PhaseProcessor(phases);
+			PhaseProcessor phaseProcessor = new PhaseProcessor(phases);
 			
 			// Install phase processor
-			setPhaseProcessor(ref tm);
+			setPhaseProcessor(ref phaseProcessor);
 		}
  	}
 }

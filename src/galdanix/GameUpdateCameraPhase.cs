@@ -46,7 +46,7 @@ namespace galdanix
 		private float cameraLookAtSpeed_ = 0.0f;
 
 		private float cameraShakeTimer_ = -1.0f;
-		private float cameraCurrentShakeXPosition_ = 0.1f;
+		private float cameraShakeOffset_ = 0.1f;
 
 		private float targetFOV_ = 80.0f;
 		private float currentFOV_ = 80.0f;
@@ -92,7 +92,7 @@ namespace galdanix
 					cameraShakeTimer_ = cameraMessage.ScreenShakeTime;
 
 				if (cameraMessage.ScreenShakeAmountUpdate)
-					cameraCurrentShakeXPosition_ = cameraMessage.ScreenShakeAmount;
+					cameraShakeOffset_ = cameraMessage.ScreenShakeAmount;
 
 				if (cameraMessage.TargetFOVUpdate)
 					targetFOV_ = cameraMessage.TargetFOV;
@@ -173,8 +173,8 @@ namespace galdanix
 								{
 									cameraShakeTimer_ -= timeDelta;
 
-									cameraCurrentShakeXPosition_ *= -1.0f;
-									cameraPosition.Z += cameraCurrentShakeXPosition_;
+									cameraShakeOffset_ *= -1.0f;
+									cameraPosition.Z += cameraShakeOffset_;
 								}
 								else
 								{

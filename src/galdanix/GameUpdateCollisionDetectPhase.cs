@@ -416,7 +416,7 @@ namespace galdanix
 		
 		#region Helpers
 		
-		private void handleBumpPickup(Vector3 bombPosition, float jumpVelocity, GameScene currentScene)
+		private void handleBumpPickup(Vector3 bumpPosition, float jumpVelocity, GameScene currentScene)
 		{
 			galdanix.PlayerShip playerShip = currentScene.getFirstObjectOfType<galdanix.PlayerShip>();
 			playerShip.YVelocity += jumpVelocity;

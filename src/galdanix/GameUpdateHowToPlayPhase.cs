@@ -123,7 +123,7 @@ namespace galdanix
 									// Move the scene
 									UISystem.SetScene(oip);
 									
-									pauseTimers();
+									freezePlayerShip();
 									setCameraTargets(barrier.Position, barrier.Position);
 									
 									// SET IT
@@ -179,7 +179,7 @@ namespace galdanix
 										// Set CAM
 										setCameraTargets(p.Position, p.Position);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 	
 										pickUpShownCount_ ++;
@@ -206,7 +206,7 @@ namespace galdanix
 										setCameraTargets(p.Position + positionOffset,
 											p.Position + positionOffset);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 										
 										pickUpShownCount_ ++;
@@ -233,7 +233,7 @@ namespace galdanix
 										Vector3 lookAtOffset = new Vector3(4.5f, 0.5f, 0);
 										setCameraTargets(p.Position + positionOffset, p.Position + lookAtOffset);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 										
 										pickUpShownCount_ ++;
@@ -260,7 +260,7 @@ namespace galdanix
 										Vector3 positionOffset = new Vector3(0, -2f, 0);
 										setCameraTargets(p.Position + positionOffset, p.Position + positionOffset);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 										
 										pickUpShownCount_ ++;
@@ -287,7 +287,7 @@ namespace galdanix
 										Vector3 positionOffset = new Vector3(0, -2f, 0);
 										setCameraTargets(p.Position + positionOffset, p.Position + positionOffset);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 										
 										pickUpShownCount_ ++;
@@ -315,7 +315,7 @@ namespace galdanix
 										setCameraTargets(p.Position + positionOffset,
 											p.Position + positionOffset);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 										
 										pickUpShownCount_ ++;
@@ -341,7 +341,7 @@ namespace galdanix
 										Vector3 positionOffset = new Vector3(0, 1.9f, 0);
 										setCameraTargets(p.Position + positionOffset, p.Position + positionOffset);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 										
 										pickUpShownCount_ ++;
@@ -368,7 +368,7 @@ namespace galdanix
 										// Set CAM
 										setCameraTargets(p.Position, p.Position);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 										
 										pickUpShownCount_ ++;
@@ -398,7 +398,7 @@ namespace galdanix
 										Vector3 positionOffset = new Vector3(0, -2f, 0);
 										setCameraTargets(p.Position + positionOffset, p.Position + positionOffset);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 										
 										pickUpShownCount_ ++;
@@ -426,7 +426,7 @@ namespace galdanix
 										setCameraTargets(p.Position + positionOffset,
 											p.Position + positionOffset);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 										
 										pickUpShownCount_ ++;
@@ -453,7 +453,7 @@ namespace galdanix
 										Vector3 positionOffset = new Vector3(0, -2f, 0);
 										setCameraTargets(p.Position + positionOffset, p.Position + positionOffset);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 										
 										pickUpShownCount_ ++;
@@ -480,7 +480,7 @@ namespace galdanix
 										Vector3 positionOffset = new Vector3(0, -2f, 0);
 										setCameraTargets(p.Position + positionOffset, p.Position + positionOffset);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 										
 										pickUpShownCount_ ++;
@@ -534,7 +534,7 @@ namespace galdanix
 										Vector3 lookAtOffset = new Vector3(0, -1.5f, 5f);
 										setCameraTargets(es.Position + positionOffset, es.Position + lookAtOffset);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 	
 										enemyShownCount ++;
@@ -562,7 +562,7 @@ namespace galdanix
 										Vector3 lookAtOffset = new Vector3(0, -1.5f, 5f);
 										setCameraTargets(es.Position + positionOffset, es.Position + lookAtOffset);
 										
-										pauseTimers();
+										freezePlayerShip();
 										infoShowing_ = true;
 										
 										enemyShownCount ++;
@@ -593,7 +593,7 @@ namespace galdanix
 											Vector3 lookAtOffset = new Vector3(0, -2.5f, 0f);
 											setCameraTargets(es.Position + positionOffset, es.Position + lookAtOffset);
 											
-											pauseTimers();
+											freezePlayerShip();
 											infoShowing_ = true;
 											
 											enemyShownCount ++;
@@ -616,7 +616,7 @@ namespace galdanix
 			return getState();
 		}
 		
-		private void pauseTimers()
+		private void freezePlayerShip()
 		{
 			GameScene currentScene_ = GameSceneManager.Instance.getCurrentScene();
 			if(currentScene_ == null)

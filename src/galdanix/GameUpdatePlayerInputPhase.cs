@@ -109,12 +109,12 @@ namespace galdanix
 		{
 			while( !MessageSystem.Instance.queueEmpty<PlayerControlMessage>() )
 			{
-				PlayerControlMessage locationMessage = MessageSystem.Instance.getMessage<PlayerControlMessage>();
-				if ( locationMessage.Control == PlayerControlMessage.ControlType.MOVE_LEFT )
+				PlayerControlMessage controlMessage = MessageSystem.Instance.getMessage<PlayerControlMessage>();
+				if ( controlMessage.Control == PlayerControlMessage.ControlType.MOVE_LEFT )
 					changeLane( Direction.LEFT );
-				if ( locationMessage.Control == PlayerControlMessage.ControlType.MOVE_RIGHT )
+				if ( controlMessage.Control == PlayerControlMessage.ControlType.MOVE_RIGHT )
 					changeLane( Direction.RIGHT );
-				touchInputEnabled_ = locationMessage.TouchControlEnabled;
+				touchInputEnabled_ = controlMessage.TouchControlEnabled;
 			}			
 		}
 		

@@ -16,7 +16,7 @@ namespace galdanix
 			List<Phase> phases = new List<Phase>();
 			
 			// Add phases to phase processor
-			PhaseProcessor tm = new PhaseProcessor(phases);
+			PhaseProcessor phaseProcessor = new PhaseProcessor(phases);
 			
 			// Update to handle user input
 			phases.Add(new ShopDialogUpdateInputPhase());
@@ -31,7 +31,7 @@ namespace galdanix
 			phases.Add(new GraphicsSystemEndFramePhase());
 			
 			// Install phase processor
-			setPhaseProcessor(ref tm);
+			setPhaseProcessor(ref phaseProcessor);
 		}
 	}
 }
