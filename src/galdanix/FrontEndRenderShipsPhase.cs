@@ -43,10 +43,10 @@ namespace galdanix
                         activeModel = enemyStraightModel;
                         break;
                     case FrontEndShip.ShipType.ENEMY_SWITCHER:
-                        activeModel = enemyStealerModel;
+                        activeModel = enemySwitchModel;
                         break;
                     case FrontEndShip.ShipType.ENEMY_STEALER:
-                        activeModel = enemySwitchModel;
+                        activeModel = enemyStealerModel;
                         break;
                     default:
                         activeModel = playerMissionShip;
