@@ -51,7 +51,6 @@ namespace aqua
 			texture.SetPixels( 0, image.ToBuffer(), 0, 0, width, height);
 			image.Dispose();
 			
-			setTexture(texture);
 			xPosition_ = 0;
 			yPosition_ = 0;
 			xCenter_ = (texture.Width * 0.5f) / GraphicsSystem.Instance.Context.GetFrameBuffer().Width;
@@ -59,6 +58,8 @@ namespace aqua
 			degree_ = 0;
 			xScale_ = 1.0f;
 			yScale_ = 1.0f;
+			
+			setTexture(texture);
 		}
 		
 		private Vector4 defaultColor_ = new Vector4(1.0f, 1.0f, 1.0f, 1.0f);
